@@ -75,7 +75,8 @@ public enum ParlorGameState
     Activating,
     Playing,
     GameOver,
-    Paused
+    Paused,
+    Idle
 }
 public enum MenuTransitionMode
 {

@@ -15,7 +15,7 @@ public class CKTarget : TargetActivateBase {
 
 	public bool IsOpen = false;
 
-	public CKTargetValue TargetValue = CKTargetValue.Out;
+	public CKTargetValue TargetValue = CKTargetValue.OutCaught;
 
 	public GameObject SpinningBody;
 
@@ -65,7 +65,7 @@ public class CKTarget : TargetActivateBase {
 		game.OnHitTarget(other.gameObject, this);
 
 		// Outs and lower values spin and open again; score values spin away and deactivate.
-		if (TargetValue <= CKTargetValue.Out) {
+		if (TargetValue <= CKTargetValue.OutCaught) {
 			SpinAndStayActive();
 		} else {
 			// A speed of 50 gives 5 radians per second, or two spins after clamping.

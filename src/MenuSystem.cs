@@ -79,6 +79,11 @@ public abstract class MenuSystem : MenuBase
 	  OnCloseMenu();
   }
 
+  public void CloseMenu()
+  {
+    CloseMenu(_defaultTransitionMode);
+  }
+
   private void TransitionInstantDisable()
   {
     // Parks the menu below the screen so a later slide-in starts from there.
@@ -124,6 +129,27 @@ public abstract class MenuSystem : MenuBase
     }
 
 		OnOpenMenu();
+  }
+
+  public void OpenMenu()
+  {
+    OpenMenu(_defaultTransitionMode);
+  }
+
+  protected void ReplaceTexture(GUITexture gui, Texture texture)
+  {
+    gui.texture = texture;
+  }
+
+  /// <summary>
+  /// The new texture takes the old one's place in this menu, so it shows and hides with the menu.
+  /// </summary>
+  protected void ReplaceGUITexture(GUITexture oldTexture, GUITexture newTexture)
+  {
+    newTexture.transform.parent = oldTexture.transform.parent;
+    newTexture.transform.position = oldTexture.transform.position;
+    oldTexture.enabled = false;
+    newTexture.enabled = true;
   }
 
   private void TransitionInstantEnable()

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-public delegate void ButtonSelectDelegateAlt(bool altFunction);
-
 public abstract class TicketMenu : MenuBase
 {
     // GameObjects
@@ -370,13 +368,13 @@ public abstract class TicketMenu : MenuBase
                 // used to determine snap behaviour (button picked, go to the ticket in the opposite direction, etc)
                 if (!_currentTouchIsPotentialTap)
                 {
-                    Vector3 dist = _newTouchPosition - _oldTouchPosition;
-                    float dir = dist.x;
+                    Vector3 swipe = _newTouchPosition - _oldTouchPosition;
+                    float dir = swipe.x;
 
                     // A release moving more than 5 pixels since the last drag step counts as a
                     // fast swipe and snaps one ticket in the swipe direction.
                     _testIsFastSwipe = Mathf.Abs(dir) > 5; 
-                    _testIsRightToLeftSwipe = dist.x < 0;
+                    _testIsRightToLeftSwipe = swipe.x < 0;
                 }
                                 
                 SnapToClosest();
