@@ -53,6 +53,14 @@ public class LoadCreditsText : MonoBehaviour
         ResetText();
     }
 
+    /// <summary>
+    /// Sent by TicketMenu when it shows the credits screen.
+    /// </summary>
+    private void MSG_OnDisplay()
+    {
+        EnableScrolling(true);
+    }
+
     public void EnableScrolling(bool scrolling)
     {
         _scrolling = scrolling;

@@ -79,6 +79,9 @@ namespace UnityEngine
 			for (float t = 0; t < seconds - 1e-4f && !QuitRequested; t += Time.fixedDeltaTime) Step();
 		}
 
+		/// <summary>Every live component of that type, active or not, in creation order.</summary>
+		public static T[] All<T>() where T : Component { return Live().OfType<T>().ToArray(); }
+
 		internal static IEnumerable<Component> Live() { return Components.Where(c => !c.destroyed && !c.gameObject.IsAsset); }
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.IsAsset; }
@@ -100,8 +103,19 @@ namespace UnityEngine
 
 		static void Call(MonoBehaviour b, string method)
 		{
-			var m = Find(b.GetType(), method, 0);
-			if (m != null) m.Invoke(b, null);
+			Invoke(b, Find(b.GetType(), method, 0), null);
+		}
+
+		/// <summary>As in Unity, an exception in a script is logged and the frame goes on.</summary>
+		static void Invoke(MonoBehaviour b, MethodInfo m, object[] args)
+		{
+			if (m == null) return;
+			try { m.Invoke(b, args); }
+			catch (TargetInvocationException e)
+			{
+				var inner = e.InnerException;
+				Log("Exception: " + inner.GetType().Name + ": " + inner.Message + " in " + b.GetType().Name + "." + m.Name + (inner.StackTrace == null ? "" : " " + inner.StackTrace.Split('\n')[0].Trim()));
+			}
 		}
 
 		static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> Methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
@@ -129,11 +143,10 @@ namespace UnityEngine
 		static bool Send(MonoBehaviour b, string method, object value)
 		{
 			var m = Find(b.GetType(), method, 1);
-			if (m != null && (value != null || Find(b.GetType(), method, 0) == null)) { m.Invoke(b, new[] { value }); return true; }
+			if (m != null && (value != null || Find(b.GetType(), method, 0) == null)) { Invoke(b, m, new[] { value }); return true; }
 			m = Find(b.GetType(), method, 0);
-			if (m == null) return false;
-			m.Invoke(b, null);
-			return true;
+			Invoke(b, m, null);
+			return m != null;
 		}
 
 		internal static void OnAdded(Component c)
