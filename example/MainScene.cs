@@ -21,6 +21,7 @@ static class MainScene
 		var cricket = CricketBooth.Build(parlour.transform, new Vector3(200, 0, 0));
 		BoothPages(baseball, "Baseball", typeof(BBAchievementsPage));
 		BoothPages(cricket, "Cricket", typeof(CKAchievementsPage));
+		Dressing.Build(debug, baseball, cricket);
 
 		var guiCamera0 = Kit.Add<Camera>("GuiCamera0");
 		_ticketCamera = Kit.Cam("GuiCamera1", null, new Vector3(0, TicketY, 50), new Vector3(0, TicketY, 0));
