@@ -18,6 +18,7 @@ static class Game
 	public static void Boot(string prefsFile = null)
 	{
 		GameSettings.CurrentGame = null;
+		GameSettings.ParlourMenu = null;
 		ParlourMenuManager.InGame = false;
 		OnRemoveLoadingScreen.Alpha = 1;
 		BaseballHitArea.CurrentArea = null;
