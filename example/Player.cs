@@ -29,19 +29,17 @@ public static class Player
 	/// <summary>Touches the screen at pixel x, y for one frame, then lifts.</summary>
 	public static void Tap(float x, float y) { Drag(x, y, x, y, 0); }
 
-	/// <summary>Touches at x1, y1, moves to x2, y2 over the given seconds, then lifts.</summary>
+	/// <summary>Touches at x1, y1, moves to x2, y2 over the given seconds, and lifts there.</summary>
 	public static void Drag(float x1, float y1, float x2, float y2, float seconds)
 	{
-		int steps = Math.Max(0, (int)Math.Round(seconds / Time.fixedDeltaTime));
-		Touch(new Vector2(x1, y1), new Vector2(), TouchPhase.Began);
-		var last = new Vector2(x1, y1);
-		for (int i = 1; i <= steps; i++)
+		int steps = Math.Max(1, (int)Math.Round(seconds / Time.fixedDeltaTime));
+		Vector3 from = new Vector3(x1, y1), to = new Vector3(x2, y2), last = from;
+		for (int i = 0; i <= steps; i++)
 		{
-			var p = (Vector2)Vector3.Lerp(new Vector3(x1, y1), new Vector3(x2, y2), (float)i / steps);
-			Touch(p, (Vector2)((Vector3)p - (Vector3)last), p.x == last.x && p.y == last.y ? TouchPhase.Stationary : TouchPhase.Moved);
+			Vector3 p = Vector3.Lerp(from, to, (float)i / steps);
+			Touch(p, p - last, i == 0 ? TouchPhase.Began : i == steps ? TouchPhase.Ended : p == last ? TouchPhase.Stationary : TouchPhase.Moved);
 			last = p;
 		}
-		Touch(last, new Vector2(), TouchPhase.Ended);
 		Input.touches = new Touch[0];
 		Input.MouseButton = false;
 	}

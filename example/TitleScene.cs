@@ -11,7 +11,7 @@ static class TitleScene
 		cam.tag = "MainCamera";
 
 		Kit.Add<InputManager>("InputManager");
-		Kit.Add<SoundManager>("SoundManager").TestSound = Kit.Clip("TestSound", 0.5f);
+		Kit.Add<SoundManager>("SoundManager").TestSound = Kit.Clip("TestSound", 1);
 		Kit.Add<GameParent>("GameParent");
 
 		var sounds = Kit.Add<MenuSoundParent>("MenuSoundParent");

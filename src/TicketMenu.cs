@@ -355,6 +355,8 @@ public abstract class TicketMenu : MenuBase
                 if (_currentTouchIsPotentialTap)
                 {
                     DoTap();
+                    // A tap snaps back to the ticket it pressed, whatever the last swipe was.
+                    _testIsFastSwipe = false;
                 }
                 else
                 {

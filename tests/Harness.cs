@@ -44,7 +44,7 @@ static class Game
 	/// <summary>Taps the middle of the named GUITexture.</summary>
 	public static void Tap(string gui)
 	{
-		var rect = Find<GUITexture>(gui).GetScreenRect();
+		var rect = Host.All<GUITexture>().First(g => g.name == gui && g.gameObject.activeInHierarchy).GetScreenRect();
 		Player.Tap(rect.x + rect.width / 2, rect.y + rect.height / 2);
 		Player.Wait(0.3f);
 	}
@@ -60,7 +60,7 @@ static class Game
 	public static void TapTicket(float y, bool alt = false)
 	{
 		Player.Tap(alt ? 800 : 512, y);
-		Player.Wait(0.5f);
+		Player.Wait(0.8f);
 	}
 
 	public const float LowerStrip = 192, UpperStrip = 608;

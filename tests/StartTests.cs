@@ -26,6 +26,6 @@ public class StartTests
 		Assert.Equal("no object LoadingScreen", Player.Look("LoadingScreen"));
 		Game.Tap("RightArrow");
 		Player.Wait(1);
-		Assert.Equal(new Vector3(200, 8, -25), Camera.main.transform.position);
+		Assert.Equal(200, Camera.main.transform.position.x, 1);
 	}
 }

@@ -1,0 +1,165 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Booth select and the menus over it (jobs 2, 7, 8, 10, 11, 17 and the rules they rest on).</summary>
+public class MenuTests
+{
+	static float CameraX { get { return Camera.main.transform.position.x; } }
+
+	static void OpenTickets()
+	{
+		Game.Tap("DisplayMenu");
+		Player.Wait(1);
+	}
+
+	/// <summary>A quick swipe right to left on the lower strip: one ticket on.</summary>
+	static void NextTicket()
+	{
+		Player.Drag(600, Game.LowerStrip, 400, Game.LowerStrip, 0.1f);
+		Player.Wait(1);
+	}
+
+	[Fact]
+	public void SwipesAndArrowsGlideBetweenBoothsWithTheLogoAndArrowsFollowingAndBackQuits()
+	{
+		Game.Start();
+		Player.Drag(600, 400, 550, 400, 0.1f);
+		Player.Wait(1);
+		Assert.Equal(0, CameraX, 1);
+		Assert.False(Game.Find<GUITexture>("LeftArrow").enabled);
+		Player.Drag(800, 400, 200, 400, 0.1f);
+		Player.Wait(1);
+		Assert.Equal(200, CameraX, 1);
+		Assert.Contains("gui CricketLogo", Player.Look());
+		Assert.DoesNotContain("BaseballLogo", Player.Look());
+		Assert.False(Game.Find<GUITexture>("RightArrow").enabled);
+		Game.Tap("LeftArrow");
+		Player.Wait(1);
+		Assert.Equal(0, CameraX, 1);
+		Assert.True(Game.Find<GUITexture>("RightArrow").enabled);
+		Player.Key("Escape");
+		Assert.True(Host.QuitRequested);
+	}
+
+	[Fact]
+	public void ButtonPressesWithinTheCooldownAreIgnored()
+	{
+		Game.Start();
+		Game.Tap("RightArrow");
+		Player.Wait(1);
+		var left = Game.Find<GUITexture>("LeftArrow").GetScreenRect();
+		Player.Tap(left.x + 50, left.y + 50);
+		Player.Tap(left.x + 50, left.y + 50);
+		Player.Wait(1);
+		Assert.Equal(0, CameraX, 1);
+	}
+
+	[Fact]
+	public void TicketStripSnapsAfterADragAndAfterAFastSwipe()
+	{
+		Game.Start();
+		OpenTickets();
+		Assert.True(Game.Menus.MenuStealsFocus);
+		Player.Drag(512, Game.LowerStrip, 412, Game.LowerStrip, 1);
+		Player.Wait(1);
+		Assert.Equal(0, Game.Find<Transform>("Help").position.x, 1);
+		Player.Drag(512, Game.LowerStrip, 112, Game.LowerStrip, 1);
+		Player.Wait(1);
+		Assert.Equal(0, Game.Find<Transform>("Return").position.x, 1);
+		NextTicket();
+		Assert.Equal(0, Game.Find<Transform>("HighScores").position.x, 1);
+		Game.TapTicket(Game.UpperStrip);
+		Assert.False(Game.Find<Transform>("Help").gameObject.activeInHierarchy);
+		Assert.False(Game.Menus.MenuStealsFocus);
+	}
+
+	[Fact]
+	public void RulesPagesPageBothWaysAndClosePastEitherEnd()
+	{
+		Game.Start();
+		OpenTickets();
+		Game.TapTicket(Game.LowerStrip);
+		var rules = Game.Find<GUITexture>("BaseballRules");
+		Assert.Equal("BaseballRules1", rules.texture.name);
+		Game.Tap("NextArrow");
+		Assert.Equal("BaseballRules2", rules.texture.name);
+		Player.Tap(500, 200);
+		Player.Wait(0.3f);
+		Assert.Equal("BaseballRules3", rules.texture.name);
+		Player.Tap(500, 600);
+		Player.Wait(0.3f);
+		Assert.Equal("BaseballRules2", rules.texture.name);
+		Game.Tap("NextArrow");
+		Game.Tap("NextArrow");
+		Assert.False(rules.enabled);
+		Assert.False(Game.Menus.PrevNextMenu.IsOpen);
+		Game.TapTicket(Game.LowerStrip);
+		Assert.Equal("BaseballRules1", rules.texture.name);
+		Player.Key("Escape");
+		Player.Wait(0.3f);
+		Assert.False(rules.enabled);
+	}
+
+	[Fact]
+	public void AboutPageScrollsItsCreditsAndOpensItsLinks()
+	{
+		Game.Start();
+		OpenTickets();
+		for (int i = 0; i < 5; i++) NextTicket();
+		Game.TapTicket(Game.LowerStrip);
+		Assert.Contains("text CreditsScreen \"PENNY PARLOUR", Player.Look());
+		Player.Wait(2);
+		Assert.DoesNotContain("PENNY PARLOUR", Player.Look());
+		Game.Tap("FacebookLink");
+		Game.Tap("TwitterLink");
+		Game.Tap("RenvoBexLink");
+		Assert.Equal(3, Game.Log.ToString().Split("OpenURL: http").Length - 1);
+		Game.Tap("BackArrow");
+		Player.Wait(0.5f);
+		Assert.DoesNotContain("CreditsScreen", Player.Look());
+		Assert.False(Game.Menus.AboutPageMenu.IsOpen);
+	}
+
+	[Fact]
+	public void VolumeTicketsStepWithinZeroToTenShowTheMaskAndAreSavedForTheNextStart()
+	{
+		string prefs = Path.GetTempFileName();
+		Game.Start(prefs);
+		OpenTickets();
+		for (int i = 0; i < 4; i++) NextTicket();
+		Game.TapTicket(Game.LowerStrip);
+		Assert.Equal(2, UserSettings.VolumeSFX);
+		Assert.Contains("sound TestSound", Player.Look());
+		Game.TapTicket(Game.LowerStrip, true);
+		for (int i = 0; i < 8; i++) Game.TapTicket(Game.LowerStrip, true);
+		Assert.Equal(10, UserSettings.VolumeSFX);
+		Assert.Equal(0.675f, UnityHelper.FindTransform(Game.Find<Transform>("SoundFX"), "MaskObject").localScale.x, 3);
+		Game.TapTicket(Game.UpperStrip);
+		Game.Start(prefs);
+		Assert.Equal(10, UserSettings.VolumeSFX);
+		Assert.Equal(3, UserSettings.VolumeMusic);
+		UserSettings.MusicVolumeUp();
+		for (int i = 0; i < 12; i++) UserSettings.SoundFXVolumeDown();
+		Assert.Equal(0, UserSettings.VolumeSFX);
+		File.Delete(prefs);
+	}
+
+	[Fact]
+	public void FiveChannelsAreSharedByPriorityAndTheMusicFades()
+	{
+		Game.Start();
+		var sounds = GameSettings.SoundManager;
+		for (int i = 0; i < 5; i++) sounds.PlaySound(new AudioClip("High" + i, 5), 1, SoundPriority.High);
+		sounds.PlaySound(new AudioClip("Low", 5), 1, SoundPriority.Low);
+		Assert.DoesNotContain("sound Low", Player.Look());
+		sounds.StopSound(Game.Find<AudioSource>("SoundManager").clip);
+		sounds.PlaySound(new AudioClip("Low", 5), 1, SoundPriority.Low);
+		Assert.Contains("sound Low", Player.Look());
+		sounds.FadeInMusic(MenuSoundParent.Instance.Ambient);
+		Player.Wait(0.1f);
+		Assert.Contains("sound MusicAmbient", Player.Look());
+		Player.Wait(0.5f);
+		Assert.Contains("sound Ambient", Player.Look());
+	}
+}
