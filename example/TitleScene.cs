@@ -9,6 +9,7 @@ static class TitleScene
 	{
 		var cam = Kit.Add<Camera>("Main Camera");
 		cam.tag = "MainCamera";
+		cam.gameObject.AddComponent<CameraBob>().BobAmount = 0.1f;
 
 		Kit.Add<InputManager>("InputManager");
 		Kit.Add<SoundManager>("SoundManager").TestSound = Kit.Clip("TestSound", 0.5f);

@@ -82,9 +82,8 @@ public class ScoreBarrel : GameBehaviour
         {
             int diff = _lastValue - Value;
             // The short way round over 10 digits. Example: going from 2 to 9 gives diff -7, so it
-            // runs backwards through 1 and 0. The ranges are not symmetric, so diffs of 8, 9 and
-            // -6 still run forwards.
-            bool shouldRunBackwards = (diff > 0 && diff < 8) || (diff < -6);
+            // runs backwards through 1 and 0. A tie of 5 either way runs forwards.
+            bool shouldRunBackwards = (diff > 0 && diff < 5) || (diff < -5);
             if (shouldRunBackwards)
             {
                 moveStep *= -1;
