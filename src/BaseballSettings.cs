@@ -5,6 +5,10 @@ internal class BaseballSettings
     public const float FirstBallSpawnTime = 1.5f;
     public const int NumStrikesPerOut = 3;
     public const float TimeToRunBetweenBases = 0.25f;
+    /// <summary>
+    /// Runs of all games together that BB_TotalScore asks for.
+    /// </summary>
+    public const int TotalScoreForAchievement = 250;
 
     /// <summary>
     /// Each table has four entries, one per round from 0 to MaxRound.
