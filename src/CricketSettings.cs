@@ -20,5 +20,11 @@ class CricketSettings {
 	public const float TimeToPauseOnOut = 0;
 	public const float TimeToPauseOnAdvanceRound = 2.5f;
 
+	/// <summary>
+	/// Runs one batter or all games together must reach for CK_SingleBatterScore and CK_TotalScore.
+	/// </summary>
+	public const int SingleBatterScoreForAchievement = 50;
+	public const int TotalScoreForAchievement = 1000;
+
 
 }
