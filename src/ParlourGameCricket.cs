@@ -15,6 +15,8 @@ public class ParlourGameCricket : ParlourGame {
 	int _batterRuns = 0;
 	bool _advancingRound = false;
 	GLTimer _bowlTimer;
+	bool _bowlDue = false;
+	GameObject _heldBall;
 
 	/// <summary>
 	/// True while the round super shows; targets ignore hits then.
@@ -58,6 +60,7 @@ public class ParlourGameCricket : ParlourGame {
 		_stats.Reset();
 		_batterRuns = 0;
 		_advancingRound = false;
+		_bowlDue = false;
 		RunsBarrel.Value = 0;
 		OutsBarrel.Value = 0;
 	}
@@ -66,13 +69,24 @@ public class ParlourGameCricket : ParlourGame {
 		_gameState = ParlorGameState.Playing;
 		Targets.ActivateAllTargetsForRound(_stats.CurrentRound);
 		Targets.SetMovingOutsOpen(true);
-		_bowlTimer = GLTimer.CreateTimer(gameObject, Bowler.StartBowl, CricketSettings.TimeForBowlerToActivate, true, CricketSettings.BowlInterval);
+		_bowlTimer = GLTimer.CreateTimer(gameObject, () => _bowlDue = true, CricketSettings.TimeForBowlerToActivate, true, CricketSettings.BowlInterval);
 	}
 
 	/// <summary>
-	/// Sent by the bowler's CKThrower with each ball it holds ready; a ball needs nothing more.
+	/// Sent by the bowler's CKThrower with each ball it holds ready.
 	/// </summary>
 	public void MSG_BallSpawned(GameObject ball) {
+		_heldBall = ball;
+	}
+
+	override public void OnFixedUpdate() {
+		// The bowler can still be walking back when the interval is up: it bowls once it holds a
+		// ball, or it would wind up empty-handed and never be ready again.
+		if (_bowlDue && _heldBall != null && _gameState == ParlorGameState.Playing && !_advancingRound) {
+			_bowlDue = false;
+			_heldBall = null;
+			Bowler.StartBowl();
+		}
 	}
 
 	public void OnHitTarget(GameObject ball, CKTarget target) {
@@ -178,7 +192,6 @@ public class ParlourGameCricket : ParlourGame {
 	}
 
 	void GameOver() {
-		_bowlTimer.Kill();
 		Bowler.StopSwing();
 		Targets.DeactivateScoreTargets();
 		Targets.DeactivateFielders();
