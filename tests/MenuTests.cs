@@ -162,4 +162,125 @@ public class MenuTests
 		Player.Wait(0.5f);
 		Assert.Contains("sound Ambient", Player.Look());
 	}
+
+	static ParlourGame Baseball { get { return Game.Find<ParlourGame>("BaseballBooth"); } }
+
+	static float SpotX(int spot)
+	{
+		Baseball.SelectNextCamera();
+		return Baseball.GetCurrentGameplayCameraTransform().Position.x;
+	}
+
+	[Fact]
+	public void EnteringABoothGlidesInShowsItsHintsAndInsertCoinStartsItWhileReturnGlidesOut()
+	{
+		Game.Start();
+		Game.Enter();
+		Assert.Equal(Baseball.GetCurrentGameplayCameraTransform().Position, Camera.main.transform.position);
+		Assert.False(Game.Find<ParlourGame>("CricketBooth").gameObject.activeInHierarchy);
+		Assert.Equal("BaseballHints", Game.Find<GUITexture>("Hints").texture.name);
+		Assert.Equal(ParlorGameState.Idle, Baseball.GameState);
+		Game.Tap("ReturnToParlour");
+		Player.Wait(1.5f);
+		Assert.Equal(0, CameraX, 1);
+		Assert.True(Game.Find<ParlourGame>("CricketBooth").gameObject.activeInHierarchy);
+		Assert.True(Game.Menus.FloatingParlourMenu.IsOpen);
+		Game.Enter();
+		Game.Tap("InsertCoin");
+		Assert.Contains("sound InsertCoin", Player.Look());
+		Assert.Equal("Pause", Game.Find<GUITexture>("DisplayMenu").texture.name);
+		Assert.Equal(ParlorGameState.Activating, Baseball.GameState);
+		Player.Wait(3);
+		Assert.Equal(ParlorGameState.Playing, Baseball.GameState);
+		Assert.Contains("sound Ambient", Player.Look());
+	}
+
+	[Fact]
+	public void CogAtAnIdleBoothSwapsThePlayMenuForTheOptionTicketsAndContinueSwapsBack()
+	{
+		Game.Start();
+		Game.Enter();
+		Game.Tap("DisplayMenu");
+		Player.Wait(1);
+		Assert.False(Game.Menus.PrepareToPlaymenu.IsOpen);
+		Assert.True(Game.Menus.PrepareToPlayTicketMenuParent.IsOpen);
+		Assert.True(Game.Menus.ResumeButtonMenu.IsOpen);
+		Game.TapTicket(Game.UpperStrip);
+		Assert.True(Game.Menus.PrepareToPlaymenu.IsOpen);
+		Assert.False(Game.Menus.PrepareToPlayTicketMenuParent.IsOpen);
+		var options = Game.Find<PrepareToPlayOptionsMenu>("PrepareToPlayOptionsMenu");
+		Game.Menus.PrepareToPlaymenu.CloseMenu();
+		options.OpenMenu();
+		Game.Tap("Resume");
+		Player.Wait(1.5f);
+		Assert.False(Game.Find<GUITexture>("Resume").gameObject.activeInHierarchy);
+		Assert.True(Game.Menus.PrepareToPlaymenu.IsOpen);
+	}
+
+	[Fact]
+	public void CogInPlayPausesTheBoothWithTheHintsAndChangeCameraCyclesWhileContinueResumes()
+	{
+		Game.Start();
+		Game.Enter();
+		Game.Tap("InsertCoin");
+		Player.Wait(3);
+		var spawner = Baseball.GetComponentInChildren<PrefabSpawner>();
+		Game.Tap("DisplayMenu");
+		Player.Wait(1);
+		Assert.True(Game.Menus.PauseMenuParent.IsOpen);
+		Assert.True(Baseball.Paused && spawner.Paused);
+		Assert.Equal(ParlorGameState.Paused, Baseball.GameState);
+		Assert.True(Game.Find<GUITexture>("Hints").enabled);
+		float spot0 = CameraX;
+		Game.Tap("ChangeCamera");
+		Assert.Equal(SpotX(1), CameraX, 1);
+		Game.Tap("ChangeCamera");
+		Assert.Equal(spot0, CameraX, 1);
+		Game.TapTicket(Game.UpperStrip);
+		Assert.False(Baseball.Paused || spawner.Paused);
+		Assert.Equal(ParlorGameState.Playing, Baseball.GameState);
+		Assert.False(Game.Find<GUITexture>("Hints").enabled);
+	}
+
+	[Fact]
+	public void HighScoresShowTheBoothsRecordsAndTheTrophyTogglesToItsAchievementTicks()
+	{
+		Game.Start();
+		AchievementSystem.UnlockAchievement(Achievement.BB_GrandSlam);
+		OpenTickets();
+		NextTicket();
+		NextTicket();
+		Game.TapTicket(Game.LowerStrip);
+		string screen = Player.Look();
+		Assert.Contains("text BaseballHighScore \"0\"", screen);
+		Assert.Contains("text BaseballAverageScore \"0.00\"", screen);
+		Game.Tap("ToggleTrophy");
+		screen = Player.Look();
+		Assert.Contains("texture BaseballAchievementsPage", screen);
+		Assert.DoesNotContain("BaseballHighScore", screen);
+		Assert.Contains("gui Tick_2", screen);
+		Assert.DoesNotContain("gui Tick_0", screen);
+		Game.Tap("BackArrow");
+		Player.Wait(1);
+		Assert.DoesNotContain("Tick_", Player.Look());
+		Assert.False(Game.Menus.RecordsPageMenu.IsOpen);
+	}
+
+	[Fact]
+	public void TimersWaitOutAPauseOfTheirGameAndAResetKillsThem()
+	{
+		Game.Start();
+		int calls = 0;
+		GLTimer.CreateTimer(Baseball.gameObject, () => calls++, 1, true, 1);
+		Player.Wait(1.5f);
+		Baseball.PauseGame();
+		Player.Wait(3);
+		Assert.Equal(1, calls);
+		Baseball.ResumeGame();
+		Player.Wait(0.6f);
+		Assert.Equal(2, calls);
+		Baseball.ResetGame();
+		Player.Wait(3);
+		Assert.Equal(2, calls);
+	}
 }

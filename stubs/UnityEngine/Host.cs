@@ -194,6 +194,7 @@ namespace UnityEngine
 		{
 			foreach (var o in PendingDestroys.ToList())
 			{
+				if (o.destroyed) continue;
 				var go = o as GameObject;
 				if (go == null) { Kill((Component)o); continue; }
 				foreach (var t in go.SelfAndDescendants().ToList())
