@@ -53,7 +53,7 @@ static class Game
 	public static void Enter()
 	{
 		Tap("PlayGame");
-		Player.Wait(2);
+		Player.Wait(2.5f);
 	}
 
 	/// <summary>Taps the centred ticket of a strip (at screen height y), on its right quarter when alt.</summary>

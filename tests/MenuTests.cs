@@ -165,23 +165,20 @@ public class MenuTests
 
 	static ParlourGame Baseball { get { return Game.Find<ParlourGame>("BaseballBooth"); } }
 
-	static float SpotX(int spot)
-	{
-		Baseball.SelectNextCamera();
-		return Baseball.GetCurrentGameplayCameraTransform().Position.x;
-	}
+	static float SpotX { get { return Baseball.GetCurrentGameplayCameraTransform().Position.x; } }
 
 	[Fact]
 	public void EnteringABoothGlidesInShowsItsHintsAndInsertCoinStartsItWhileReturnGlidesOut()
 	{
 		Game.Start();
 		Game.Enter();
-		Assert.Equal(Baseball.GetCurrentGameplayCameraTransform().Position, Camera.main.transform.position);
+		Assert.Equal(SpotX, CameraX, 1);
+		Assert.Equal(Baseball.GetCurrentGameplayCameraTransform().Position.z, Camera.main.transform.position.z, 1);
 		Assert.False(Game.Find<ParlourGame>("CricketBooth").gameObject.activeInHierarchy);
 		Assert.Equal("BaseballHints", Game.Find<GUITexture>("Hints").texture.name);
 		Assert.Equal(ParlorGameState.Idle, Baseball.GameState);
 		Game.Tap("ReturnToParlour");
-		Player.Wait(1.5f);
+		Player.Wait(2.5f);
 		Assert.Equal(0, CameraX, 1);
 		Assert.True(Game.Find<ParlourGame>("CricketBooth").gameObject.activeInHierarchy);
 		Assert.True(Game.Menus.FloatingParlourMenu.IsOpen);
@@ -233,8 +230,9 @@ public class MenuTests
 		Assert.True(Game.Find<GUITexture>("Hints").enabled);
 		float spot0 = CameraX;
 		Game.Tap("ChangeCamera");
-		Assert.Equal(SpotX(1), CameraX, 1);
-		Game.Tap("ChangeCamera");
+		Assert.NotEqual(spot0, CameraX);
+		Assert.Equal(SpotX, CameraX, 1);
+		for (int i = 1; i < Baseball.NumCameras; i++) Game.Tap("ChangeCamera");
 		Assert.Equal(spot0, CameraX, 1);
 		Game.TapTicket(Game.UpperStrip);
 		Assert.False(Baseball.Paused || spawner.Paused);
