@@ -41,6 +41,12 @@ static class Dressing
 			Kit.Box(booth.name + "Backstop", booth, new Vector3(0, 2, -7), new Vector3(8, 6, 1)).AddComponent<PlaySoundOnCollision>().SoundClip = Kit.Clip("BackstopThud", 0.5f);
 		}
 
+		// The baseball's shadow on the field, which lies on a layer of its own.
+		var field = Kit.Box("Field", baseball.transform, new Vector3(0, -0.05f, 20), new Vector3(60, 0.1f, 40));
+		field.layer = 9;
+		var shadow = piece("BlobShadow", ((ParlourGameBaseball)baseball).BallSpawner.Prefab.transform, Vector3.zero, Vector3.one).AddComponent<BlobShadowTest>();
+		shadow.Layer = 1 << 9;
+
 		// The parlour's sign and decorations.
 		var sign = piece("ParlourSign", parlour, new Vector3(100, 20, 10), new Vector3(20, 4, 1));
 		sign.AddComponent<AnimatedUV>().TilesX = 4;

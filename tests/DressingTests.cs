@@ -83,6 +83,10 @@ public class DressingTests
 		ball.AddComponent<SphereCollider>();
 		Player.Wait(0.1f);
 		Assert.Contains(Host.All<AudioSource>(), a => a.isPlaying && a.clip.name == "BackstopThud");
+
+		var pitch = (GameObject)Object.Instantiate(Game.Find<ParlourGameBaseball>("BaseballBooth").BallSpawner.Prefab, new Vector3(0, 5, 10), Quaternion.identity);
+		Host.Step();
+		Assert.Equal(new Vector3(0, 0.1f, 10), pitch.transform.Find("BlobShadow").position);
 	}
 
 	[Fact]

@@ -97,8 +97,9 @@ namespace UnityEngine
 				if (Math.Min(t1, t2) > near) { near = Math.Min(t1, t2); axis = i; }
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
-			if (near > far || far < 0) return false;
-			distance = Math.Max(near, 0);
+			// As in Unity, a ray that starts inside a collider does not hit it.
+			if (near > far || near < 0) return false;
+			distance = near;
 			Vector3 n = axis == 0 ? Vector3.right : axis == 1 ? Vector3.up : Vector3.forward;
 			float sign = Vector3.Dot(n, d) > 0 ? -1 : 1;
 			normal = transform.TransformDirection(n * sign);
@@ -134,11 +135,9 @@ namespace UnityEngine
 			float r = WorldRadius + extra;
 			Vector3 oc = ray.origin - Center;
 			float b = Vector3.Dot(oc, ray.direction), c = oc.sqrMagnitude - r * r, disc = b * b - c;
-			if (disc < 0) return false;
-			float t = -b - (float)Math.Sqrt(disc);
-			if (t < 0) t = -b + (float)Math.Sqrt(disc);
-			if (t < 0) return false;
-			distance = c < 0 ? 0 : t;
+			float t = -b - (float)Math.Sqrt(Math.Max(disc, 0));
+			if (disc < 0 || c < 0 || t < 0) return false;
+			distance = t;
 			normal = (ray.GetPoint(distance) - Center).normalized;
 			return true;
 		}
