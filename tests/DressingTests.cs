@@ -84,7 +84,7 @@ public class DressingTests
 		Player.Wait(0.1f);
 		Assert.Contains(Host.All<AudioSource>(), a => a.isPlaying && a.clip.name == "BackstopThud");
 
-		var pitch = (GameObject)Object.Instantiate(Game.Find<ParlourGameBaseball>("BaseballBooth").BallSpawner.Prefab, new Vector3(0, 5, 10), Quaternion.identity);
+		var pitch = (GameObject)UnityEngine.Object.Instantiate(Game.Find<ParlourGameBaseball>("BaseballBooth").BallSpawner.Prefab, new Vector3(0, 5, 10), Quaternion.identity);
 		Host.Step();
 		Assert.Equal(new Vector3(0, 0.1f, 10), pitch.transform.Find("BlobShadow").position);
 	}
