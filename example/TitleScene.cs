@@ -14,6 +14,7 @@ static class TitleScene
 		Kit.Add<InputManager>("InputManager");
 		Kit.Add<SoundManager>("SoundManager").TestSound = Kit.Clip("TestSound", 1);
 		Kit.Add<GameParent>("GameParent");
+		Kit.Add<AchievementTestScript>("AchievementTestScript");
 
 		var sounds = Kit.Add<MenuSoundParent>("MenuSoundParent");
 		sounds.MusicAmbient = Kit.Clip("MusicAmbient", 60);
