@@ -36,13 +36,13 @@ static class CricketBooth
 		thrower.ThrowForces = new[] { new Vector3(0, 3, -20) * BallMass };
 		thrower.ThrowRandomness = new Vector3(0.2f, 0.2f, 0.5f) * BallMass;
 
-		var wicket = Kit.Box("Wicket", booth, new Vector3(0, 0.75f, -1.5f), new Vector3(0.8f, 1.5f, 0.3f), true);
+		var wicket = Kit.Box("Wicket", booth, new Vector3(0, 0.75f, -2), new Vector3(0.8f, 1.5f, 0.3f), true);
 		wicket.AddComponent<CKWicket>();
 
-		// The bat rests behind the batter, off the ball's line, and swings 150 degrees across it.
-		var batter = Kit.Add<BatterBase>("Batter", booth, new Vector3(1.2f, 0, 0));
+		// The bat rests behind the batter, off the ball's line, and a swing turns it across that line.
+		var batter = Kit.Add<BatterBase>("Batter", booth, new Vector3(1.2f, 0, 1));
 		batter.Bat = Kit.Box("Bat", batter.transform, new Vector3(0, 1.1f, -1.2f), new Vector3(2, 0.4f, 0.5f), true);
-		batter.Bat.transform.localRotation = Quaternion.Euler(-25, -90, 0);
+		batter.Bat.transform.localRotation = Quaternion.Euler(-20, -90, 0);
 		batter.Bat.AddComponent<Rigidbody>().isKinematic = true;
 		batter.Bat.AddComponent<CricketBatTrigger>().Layer = 1 << BallLayer;
 		batter.Control = Slider(booth);
@@ -99,12 +99,12 @@ static class CricketBooth
 		var moving = group("MovingOuts");
 		foreach (int side in new[] { -1, 1 })
 		{
-			Target(targets.TargetSixParent, CKTargetValue.Six, side * 10, 13, 0, 999);
-			Target(targets.TargetFourParent, CKTargetValue.Four, side * 22, 9, 0, 999);
-			Target(targets.TargetTwoParent, CKTargetValue.Two, side * 36, 9, 0, 999);
-			Target(targets.TargetTwoParent, CKTargetValue.Two, side * 50, 9, 0, 1);
-			Target(targets.TargetSixParent, CKTargetValue.Six, side * 50, 9, 2, 999);
-			Target(targets.TargetFielders, CKTargetValue.OutCaught, side * 29, 6, 1, 999);
+			Target(targets.TargetSixParent, CKTargetValue.Six, side * 8, 13);
+			Target(targets.TargetFourParent, CKTargetValue.Four, side * 18, 9);
+			Target(targets.TargetTwoParent, CKTargetValue.Two, side * 28, 9);
+			Target(targets.TargetTwoParent, CKTargetValue.Two, side * 38, 9, 0, 1);
+			Target(targets.TargetSixParent, CKTargetValue.Six, side * 38, 9, 2);
+			Target(targets.TargetFielders, CKTargetValue.OutCaught, side * 23, 6, 1);
 		}
 		targets.MovingOuts = new CKTarget[2];
 		for (int i = 0; i < 2; i++)
@@ -113,13 +113,13 @@ static class CricketBooth
 			pivot.AngleMin = -25;
 			pivot.AngleMax = 25;
 			pivot.Speed = 20;
-			targets.MovingOuts[i] = Target(pivot.transform, CKTargetValue.OutCaught, 0, 4, 0, 999);
+			targets.MovingOuts[i] = Target(pivot.transform, CKTargetValue.OutCaught, 0, 4);
 			targets.MovingOuts[i].IsStaticTarget = true;
 		}
 	}
 
 	/// <summary>A target at the given bearing (degrees, 0 straight at the bowler) and range from the batter, facing it.</summary>
-	static CKTarget Target(Transform parent, CKTargetValue value, float bearing, float range, int roundMin, int roundMax)
+	static CKTarget Target(Transform parent, CKTargetValue value, float bearing, float range, int roundMin = 0, int roundMax = 999)
 	{
 		var at = parent.position + Quaternion.Euler(0, bearing, 0) * new Vector3(0, 1.9f, range);
 		var target = Kit.Add<CKTarget>(value + "Target", parent);
@@ -128,7 +128,7 @@ static class CricketBooth
 		target.AppearRoundMin = roundMin;
 		target.AppearRoundMax = roundMax;
 		bool fielder = value == CKTargetValue.OutCaught;
-		var board = Kit.Box(value + "Board", target.transform, Vector3.zero, fielder ? new Vector3(1.2f, 4.4f, 0.6f) : new Vector3(2, 4.4f, 0.8f));
+		var board = Kit.Box(value + "Board", target.transform, Vector3.zero, fielder ? new Vector3(1.2f, 4.4f, 0.6f) : new Vector3(1.6f, 4.4f, 0.8f));
 		board.AddComponent<CollisionRedirect>().TargetComponent = target;
 		target.MovingBody = target.SpinningBody = board;
 		// Turned once the board is on it, as a child keeps its world pose when parented.

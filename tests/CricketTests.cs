@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
+/// <summary>The cricket booth through the host (job 13) and the rules of its game.</summary>
 public class CricketTests
 {
 	/// <summary>At booth select, over to the cricket booth, in, Insert Coin and on till it plays.</summary>
@@ -51,7 +52,7 @@ public class CricketTests
 	{
 		var game = Play();
 		WaitForBowl();
-		Player.Wait(0.84f);
+		Player.Wait(0.72f);
 		Player.Drag(312, 139, 712, 139, 0.04f);
 		Player.Wait(1.5f);
 		Assert.Equal(6, game.RunsBarrel.Value);
