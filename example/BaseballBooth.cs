@@ -10,16 +10,8 @@ static class BaseballBooth
 {
 	public static ParlourGameBaseball Build(Transform parlour, Vector3 origin)
 	{
-		var game = Kit.Add<ParlourGameBaseball>("BaseballBooth", parlour, origin);
+		var game = Kit.Booth<ParlourGameBaseball, BaseballSoundList>("BaseballBooth", parlour, origin);
 		var booth = game.transform;
-		game.MenuCamera = Kit.Cam("MenuCamera", booth, origin + new Vector3(0, 8, -25), origin + new Vector3(0, 5, 0));
-		game.CameraPositionParent = Kit.Obj("CameraPositions", booth);
-		Kit.Cam("Spot0", game.CameraPositionParent.transform, origin + new Vector3(0, 4, -10), origin + new Vector3(0, 2, 10));
-		Kit.Cam("Spot1", game.CameraPositionParent.transform, origin + new Vector3(-8, 6, -8), origin + new Vector3(0, 2, 10));
-
-		var sounds = Kit.Add<BaseballSoundList>("BaseballSoundList", booth);
-		foreach (var field in typeof(BaseballSoundList).GetFields())
-			field.SetValue(sounds, Kit.Clip(field.Name));
 
 		// The knob faces the player: it turns about its up axis.
 		var knob = Kit.Box("Knob", booth, new Vector3(2.5f, 1.5f, -5), new Vector3(1.5f, 0.3f, 1.5f)).AddComponent<ControlKnob>();

@@ -12,16 +12,8 @@ static class CricketBooth
 
 	public static ParlourGameCricket Build(Transform parlour, Vector3 origin)
 	{
-		var game = Kit.Add<ParlourGameCricket>("CricketBooth", parlour, origin);
+		var game = Kit.Booth<ParlourGameCricket, CKSoundList>("CricketBooth", parlour, origin);
 		var booth = game.transform;
-		game.MenuCamera = Kit.Cam("MenuCamera", booth, origin + new Vector3(0, 8, -25), origin + new Vector3(0, 5, 0));
-		game.CameraPositionParent = Kit.Obj("CameraPositions", booth);
-		Kit.Cam("Spot0", game.CameraPositionParent.transform, origin + new Vector3(0, 4, -10), origin + new Vector3(0, 2, 10));
-		Kit.Cam("Spot1", game.CameraPositionParent.transform, origin + new Vector3(-8, 6, -8), origin + new Vector3(0, 2, 10));
-
-		var sounds = Kit.Add<CKSoundList>("CKSoundList", booth);
-		foreach (var field in typeof(CKSoundList).GetFields())
-			field.SetValue(sounds, Kit.Clip(field.Name));
 
 		// The bowler faces the batter; its arm winds back from straight up, then swings over and
 		// lets the ball go a tenth of the way through.

@@ -66,6 +66,23 @@ static class Kit
 		return cam;
 	}
 
+	/// <summary>
+	/// A booth's root with its game, its menu camera, two camera spots, and its sound list with a
+	/// clip for every field.
+	/// </summary>
+	public static T Booth<T, TSounds>(string name, Transform parlour, Vector3 origin) where T : ParlourGame where TSounds : Component
+	{
+		var game = Add<T>(name, parlour, origin);
+		game.MenuCamera = Cam("MenuCamera", game.transform, origin + new Vector3(0, 8, -25), origin + new Vector3(0, 5, 0));
+		game.CameraPositionParent = Obj("CameraPositions", game.transform);
+		Cam("Spot0", game.CameraPositionParent.transform, origin + new Vector3(0, 4, -10), origin + new Vector3(0, 2, 10));
+		Cam("Spot1", game.CameraPositionParent.transform, origin + new Vector3(-8, 6, -8), origin + new Vector3(0, 2, 10));
+		var sounds = Add<TSounds>(typeof(TSounds).Name, game.transform);
+		foreach (var field in typeof(TSounds).GetFields())
+			field.SetValue(sounds, Clip(field.Name));
+		return game;
+	}
+
 	/// <summary>An object kept as an asset: Instantiate gives live copies of it.</summary>
 	public static GameObject Prefab(string name)
 	{
