@@ -9,17 +9,57 @@ public class GameBehaviour : MonoBehaviour
 {
     public bool Paused { get; set; }
 
-    void Awake() { OnAwake(); }
-    void Start() { OnStart(); }
-    void Update() { if (!Paused) OnUpdate(); }
-    void FixedUpdate() { if (!Paused) OnFixedUpdate(); }
+    void Awake()
+    {
+        OnAwake();
+    }
 
-    void OnTriggerEnter(Collider other) { OnTriggerStart(other); }
-    void OnTriggerStay(Collider other) { OnTriggerContinue(other); }
-    void OnTriggerExit(Collider other) { OnTriggerStop(other); }
-    void OnCollisionEnter(Collision col) { OnCollisionStart(col); }
-    void OnCollisionStay(Collision col) { OnCollisionContinue(col); }
-    void OnCollisionExit(Collision col) { OnCollisionStop(col); }
+    void Start()
+    {
+        OnStart();
+    }
+
+    void Update()
+    {
+        if(!Paused)
+            OnUpdate();
+    }
+
+    void FixedUpdate()
+    {
+        if(!Paused)
+            OnFixedUpdate();
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        OnTriggerStart(other);
+    }
+
+    void OnTriggerStay(Collider other)
+    {
+        OnTriggerContinue(other);
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        OnTriggerStop(other);
+    }
+
+    void OnCollisionEnter(Collision col)
+    {
+        OnCollisionStart(col);
+    }
+
+    void OnCollisionStay(Collision col)
+    {
+        OnCollisionContinue(col);
+    }
+
+    void OnCollisionExit(Collision col)
+    {
+        OnCollisionStop(col);
+    }
 
     protected virtual void OnAwake() { }
     public virtual void OnStart() { }

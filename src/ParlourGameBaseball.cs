@@ -13,6 +13,8 @@ public class ParlourGameBaseball : ParlourGame
     public ScoreBarrelSystem RunsBarrel;
     public BaseLight[] BaseLights;    // first, second and third base
 
+    private const int BasesLoaded = 14;  // bits 1 to 3 of _bases
+
     private enum BallState
     {
         Pitched,
@@ -153,6 +155,7 @@ public class ParlourGameBaseball : ParlourGame
         }
 
         AddToHotStreak();
+        _stats.NumStrikes = 0;     // the batter is on base; the next comes up
         if(trigger.Hit == BaseHit.ExtraInning)
         {
             _homeRunsInARow = 0;
@@ -185,7 +188,7 @@ public class ParlourGameBaseball : ParlourGame
         if(homeRun)
         {
             AchievementSystem.UnlockAchievement(Achievement.BB_HitAHomeRun);
-            if(_bases == 14)    // bases loaded
+            if(_bases == BasesLoaded)
                 AchievementSystem.UnlockAchievement(Achievement.BB_GrandSlam);
             if(++_homeRunsInARow >= 3)
                 AchievementSystem.UnlockAchievement(Achievement.BB_3ConsecutiveHomeRuns);

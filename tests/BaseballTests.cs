@@ -90,12 +90,15 @@ public class BaseballTests
 	}
 
 	[Fact]
-	public void ThreeStrikesOrABallHitDownThatReachesNoTriggerMakeAnOutAndAFoulDoesNot()
+	public void AHitClearsTheStrikesAndThreeStrikesOrABallHitDownThatReachesNoTriggerMakeAnOut()
 	{
 		Play();
+		Player.Wait(2.2f);
+		Assert.Equal(1, Stat("NumStrikes"));
 		Hit(BaseHit.Single);
+		Assert.Equal(0, Stat("NumStrikes"));
 		_game.OnPotentialRunScoringHit();
-		Player.Wait(6.4f);
+		Player.Wait(6.2f);
 		Assert.Equal(1, Stat("NumOuts"));
 		Assert.Equal(0, Stat("NumStrikes"));
 		Assert.Equal(0, Stat("CurrentHotStreak"));
