@@ -10,6 +10,62 @@ static class MainScene
 	/// <summary>Ticket menus sit around this height, seen by GuiCamera1.</summary>
 	const float TicketY = 1000;
 
+	/// <summary>Placeholder credits, at least the 50 lines LoadCreditsText scrolls before it starts again.</summary>
+	const string Credits = @"THE PARLOUR
+Placeholder credits
+
+Game design
+The game design team
+Placeholder name one
+Placeholder name two
+
+Programming
+The programming team
+Placeholder name one
+Placeholder name two
+
+Booth art
+The booth art team
+Placeholder name one
+Placeholder name two
+
+Menu art
+The menu art team
+Placeholder name one
+Placeholder name two
+
+Animation
+The animation team
+Placeholder name one
+Placeholder name two
+
+Music
+The music team
+Placeholder name one
+Placeholder name two
+
+Sound effects
+The sound effects team
+Placeholder name one
+Placeholder name two
+
+Testing
+The testing team
+Placeholder name one
+Placeholder name two
+
+Production
+The production team
+Placeholder name one
+Placeholder name two
+
+Special thanks
+The special thanks team
+Placeholder name one
+Placeholder name two
+
+Thanks for playing";
+
 	static GameObject _ticket, _ticketWithMask, _arrow;
 	static Material[] _faces;
 	static Camera _ticketCamera;
@@ -32,7 +88,7 @@ static class MainScene
 		var screens = Kit.Add<GUIScreenParent>("GUIScreenParent");
 		screens.CreditsScreen = Kit.Gui("CreditsScreen", screens.transform, 0.5f, 0.5f, 1, 1);
 		screens.CreditsScreen.gameObject.AddComponent<TextMesh>();
-		screens.CreditsScreen.gameObject.AddComponent<LoadCreditsText>().TextFile = new TextAsset(string.Join("\n", "PENNY PARLOUR", "", "Design and code", "The studio team", "", "Art", "The art team", "", "Sound", "The sound team", "", "Thanks for playing"));
+		screens.CreditsScreen.gameObject.AddComponent<LoadCreditsText>().TextFile = new TextAsset(Credits);
 		screens.GameOver = Kit.Gui("GameOver", screens.transform, 0.5f, 0.6f, 0.6f, 0.3f);
 		screens.BlackOverlay = Kit.Gui("BlackOverlay", screens.transform, 0.5f, 0.5f, 1, 1);
 		screens.BlackOverlay.color = new Color(0, 0, 0, 0);
@@ -59,11 +115,21 @@ static class MainScene
 		var prepare = Menu<PrepareToPlayMenu>("PrepareToPlayMenu", true, "InsertCoin", 0.5f, 0.15f, "ReturnToParlour", 0.1f, 0.1f);
 		Kit.Gui("Hints", prepare.transform, 0.5f, 0.55f, 0.7f, 0.5f);
 		Menu<PrepareToPlayOptionsMenu>("PrepareToPlayOptionsMenu", true, "ExitToParlour", 0.35f, 0.5f, "Resume", 0.65f, 0.5f);
-		var prevNext = Menu<PrevNextMenu>("PrevNextMenu", true, "PrevArrow", 0.07f, 0.5f, "NextArrow", 0.93f, 0.5f);
-		var records = Menu<RecordsPageMenu>("RecordsPageMenu", true, "BackArrow", 0.07f, 0.08f, "ToggleTrophy", 0.93f, 0.08f);
+
+		// Frames run scripts in the order they are added. ParlourMenuManager's Start opens the menus
+		// above, so it comes after them; it reads the back key before the ticket strips, which read
+		// a key or release before the full-screen pages, so what closes one reaches none beneath.
+		var m = Kit.Add<ParlourMenuManager>("ParlourMenuManager");
+		m.PrepareToPlayTicketMenuParent = Tickets<PrepareToPlayTicketMenu>("PrepareToPlayTicketMenu", -30);
+		m.PauseMenuParent = Tickets<PauseMenu>("PauseMenu", -30);
+		m.GameOverTicketMenu = Tickets<GameOverTicketMenu>("GameOverTicketMenu", -30);
+		m.ResumeButtonMenu = Tickets<ResumeButtonMenu>("ResumeButtonMenu", 35);
+		m.HighScoreTicketMenu = Tickets<HighScoreTicketMenu>("HighScoreTicketMenu", 35);
+		m.PrevNextMenu = Menu<PrevNextMenu>("PrevNextMenu", true, "PrevArrow", 0.07f, 0.5f, "NextArrow", 0.93f, 0.5f);
+		var records = m.RecordsPageMenu = Menu<RecordsPageMenu>("RecordsPageMenu", true, "BackArrow", 0.07f, 0.08f, "ToggleTrophy", 0.93f, 0.08f);
 		records.IconAchievements = Kit.Tex("IconAchievements");
 		records.IconRecords = Kit.Tex("IconRecords");
-		var about = Menu<AboutPageMenu>("AboutPageMenu", true, "BackArrow", 0.07f, 0.08f, "FacebookLink", 0.4f, 0.08f, "TwitterLink", 0.6f, 0.08f, "RenvoBexLink", 0.8f, 0.08f);
+		m.AboutPageMenu = Menu<AboutPageMenu>("AboutPageMenu", true, "BackArrow", 0.07f, 0.08f, "FacebookLink", 0.4f, 0.08f, "TwitterLink", 0.6f, 0.08f, "RenvoBexLink", 0.8f, 0.08f);
 
 		var achievementSuper = Kit.Obj("AchievementSuper");
 		achievementSuper.AddComponent<MeshRenderer>().sharedMaterial = Kit.Mat("AchievementSuper");
@@ -72,8 +138,6 @@ static class MainScene
 		roundSuper.AddComponent<MeshRenderer>().sharedMaterial = Kit.Mat("RoundSuper");
 		Kit.Anim(roundSuper, "RoundSuper", 2);
 
-		// Added after every menu, so its Start comes after theirs.
-		var m = Kit.Add<ParlourMenuManager>("ParlourMenuManager");
 		m.ParlourBooths = new ParlourBooth[] { baseball, cricket };
 		m.GuiCamera0 = guiCamera0;
 		m.GuiCamera1 = _ticketCamera;
@@ -82,14 +146,6 @@ static class MainScene
 		m.CogMenu = cog;
 		m.CameraMenu = cameraMenu;
 		m.PrepareToPlaymenu = prepare;
-		m.PrevNextMenu = prevNext;
-		m.RecordsPageMenu = records;
-		m.AboutPageMenu = about;
-		m.PrepareToPlayTicketMenuParent = Tickets<PrepareToPlayTicketMenu>("PrepareToPlayTicketMenu", -30);
-		m.PauseMenuParent = Tickets<PauseMenu>("PauseMenu", -30);
-		m.GameOverTicketMenu = Tickets<GameOverTicketMenu>("GameOverTicketMenu", -30);
-		m.ResumeButtonMenu = Tickets<ResumeButtonMenu>("ResumeButtonMenu", 35);
-		m.HighScoreTicketMenu = Tickets<HighScoreTicketMenu>("HighScoreTicketMenu", 35);
 		m.AchievementSuper = achievementSuper;
 		m.RoundSuper = roundSuper;
 		Kit.Add<GUIScreenRes>("GUIScreenRes");

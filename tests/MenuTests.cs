@@ -108,9 +108,10 @@ public class MenuTests
 		OpenTickets();
 		for (int i = 0; i < 5; i++) NextTicket();
 		Game.TapTicket(Game.LowerStrip);
-		Assert.Contains("text CreditsScreen \"PENNY PARLOUR", Player.Look());
-		Player.Wait(2);
-		Assert.DoesNotContain("PENNY PARLOUR", Player.Look());
+		Assert.Contains("text CreditsScreen \"THE PARLOUR", Player.Look());
+		Player.Wait(20);
+		Assert.DoesNotContain("THE PARLOUR", Player.Look());
+		Assert.Matches("text CreditsScreen \"\\w", Player.Look());
 		Game.Tap("FacebookLink");
 		Game.Tap("TwitterLink");
 		Game.Tap("RenvoBexLink");
@@ -238,6 +239,28 @@ public class MenuTests
 		Assert.False(Baseball.Paused || spawner.Paused);
 		Assert.Equal(ParlorGameState.Playing, Baseball.GameState);
 		Assert.False(Game.Find<GUITexture>("Hints").enabled);
+	}
+
+	[Fact]
+	public void TheBackKeyOnAPageOverThePauseStripClosesOnlyThePage()
+	{
+		Game.Start();
+		Game.Enter();
+		Game.Tap("InsertCoin");
+		Player.Wait(3);
+		OpenTickets();
+		NextTicket();
+		foreach (MenuSystem page in new MenuSystem[] { Game.Menus.PrevNextMenu, Game.Menus.RecordsPageMenu })
+		{
+			NextTicket();
+			Game.TapTicket(Game.LowerStrip);
+			Assert.True(page.IsOpen);
+			Player.Key("Escape");
+			Player.Wait(0.3f);
+			Assert.False(page.IsOpen);
+		}
+		Assert.True(Game.Menus.PauseMenuParent.IsOpen);
+		Assert.Equal(ParlorGameState.Paused, Baseball.GameState);
 	}
 
 	[Fact]
