@@ -75,7 +75,7 @@ public class BaseballTests
 	public void AHomeRunWithTheBasesLoadedIsAGrandSlamAndThreeInARowUnlockTheirAchievement()
 	{
 		Play();
-		Hit(BaseHit.HomeRun, BaseHit.Single, BaseHit.Single, BaseHit.Single);
+		Hit(BaseHit.Single, BaseHit.HomeRun, BaseHit.Single, BaseHit.Single, BaseHit.Single);
 		Assert.True(AchievementSystem.IsUnlocked(Achievement.BB_HitAHomeRun));
 		Assert.False(AchievementSystem.IsUnlocked(Achievement.BB_GrandSlam));
 		Hit(BaseHit.HomeRun, BaseHit.HomeRun);
@@ -85,7 +85,7 @@ public class BaseballTests
 		Hit(BaseHit.HomeRun);
 		Assert.True(AchievementSystem.IsUnlocked(Achievement.BB_3ConsecutiveHomeRuns));
 		Player.Wait(1.1f);
-		Assert.Equal(7, Stat("NumRuns"));
+		Assert.Equal(8, Stat("NumRuns"));
 		Assert.Equal("---", Bases());
 	}
 
@@ -143,8 +143,13 @@ public class BaseballTests
 		Hit(BaseHit.Out);
 		Assert.Equal(ParlorGameState.GameOver, _game.GameState);
 		Assert.Contains("sound GameOver", Player.Look());
-		Player.Wait(3.5f);
-		Assert.Contains("gui GameOver", Player.Look());
+		Player.Wait(1.9f);
+		Assert.False(Game.Menus.GameOverTicketMenu.IsOpen);
+		Player.Wait(1.6f);
+		string screen = Player.Look();
+		Assert.Contains("gui GameOver", screen);
+		Assert.DoesNotContain("gui DisplayMenu", screen);
+		Assert.True(Game.Menus.GameOverTicketMenu.IsOpen && Game.Menus.HighScoreTicketMenu.IsOpen);
 		Game.TapTicket(Game.UpperStrip);
 		Assert.Equal(ParlorGameState.Activating, _game.GameState);
 		Assert.DoesNotContain("gui GameOver", Player.Look());

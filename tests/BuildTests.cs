@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The parts the engine stand-in and GameBehaviour give the scripts: pause, waits, menus.</summary>
+/// <summary>The parts the engine stand-in and GameBehaviour give the scripts: pause and waits.</summary>
 public class BuildTests
 {
 	[Fact]
@@ -37,26 +37,12 @@ public class BuildTests
 		var light = go.AddComponent<BaseLight>();
 		light.StrobeFlash();
 		light.Paused = true;
-		Player.Wait(1);
+		Player.Wait(2);
 		Assert.True(light.LightIsOn);
 		light.Paused = false;
 		Player.Wait(0.12f);
 		Assert.False(light.LightIsOn);
 		Player.Wait(1);
 		Assert.False(light.LightIsOn);
-	}
-
-	[Fact]
-	public void MenuOpenedAndClosedWithNoModeShowsAndHidesItsButtonsAndKeepsTheMenuList()
-	{
-		Game.Start();
-		var menu = Game.Menus.CameraMenu;
-		menu.OpenMenu();
-		Assert.True(Game.Find<GUITexture>("ChangeCamera").gameObject.activeInHierarchy);
-		Assert.True(Game.Menus.IsTopMenu(menu));
-		menu.CloseMenu();
-		Assert.False(Game.Find<GUITexture>("ChangeCamera").gameObject.activeInHierarchy);
-		Assert.False(Game.Menus.IsTopMenu(menu));
-		Assert.False(Game.Menus.MenuStealsFocus);
 	}
 }

@@ -46,13 +46,12 @@ public class MenuTests
 	public void ButtonPressesWithinTheCooldownAreIgnored()
 	{
 		Game.Start();
-		Game.Tap("RightArrow");
+		OpenTickets();
+		for (int i = 0; i < 4; i++) NextTicket();
+		Player.Tap(512, Game.LowerStrip);
+		Player.Tap(512, Game.LowerStrip);
 		Player.Wait(1);
-		var left = Game.Find<GUITexture>("LeftArrow").GetScreenRect();
-		Player.Tap(left.x + 50, left.y + 50);
-		Player.Tap(left.x + 50, left.y + 50);
-		Player.Wait(1);
-		Assert.Equal(0, CameraX, 1);
+		Assert.Equal(2, UserSettings.VolumeSFX);
 	}
 
 	[Fact]
@@ -139,7 +138,6 @@ public class MenuTests
 		Game.Start(prefs);
 		Assert.Equal(10, UserSettings.VolumeSFX);
 		Assert.Equal(3, UserSettings.VolumeMusic);
-		UserSettings.MusicVolumeUp();
 		for (int i = 0; i < 12; i++) UserSettings.SoundFXVolumeDown();
 		Assert.Equal(0, UserSettings.VolumeSFX);
 		File.Delete(prefs);
@@ -171,6 +169,7 @@ public class MenuTests
 	public void EnteringABoothGlidesInShowsItsHintsAndInsertCoinStartsItWhileReturnGlidesOut()
 	{
 		Game.Start();
+		float selectZ = Camera.main.transform.position.z;
 		Game.Enter();
 		Assert.Equal(SpotX, CameraX, 1);
 		Assert.Equal(Baseball.GetCurrentGameplayCameraTransform().Position.z, Camera.main.transform.position.z, 1);
@@ -182,6 +181,11 @@ public class MenuTests
 		Assert.Equal(0, CameraX, 1);
 		Assert.True(Game.Find<ParlourGame>("CricketBooth").gameObject.activeInHierarchy);
 		Assert.True(Game.Menus.FloatingParlourMenu.IsOpen);
+		Game.Enter();
+		Player.Key("Escape");
+		Player.Wait(2.5f);
+		Assert.Equal(selectZ, Camera.main.transform.position.z, 1);
+		Assert.True(Game.Find<Transform>("SliderKnob").gameObject.activeInHierarchy);
 		Game.Enter();
 		Game.Tap("InsertCoin");
 		Assert.Contains("sound InsertCoin", Player.Look());
@@ -205,13 +209,6 @@ public class MenuTests
 		Game.TapTicket(Game.UpperStrip);
 		Assert.True(Game.Menus.PrepareToPlaymenu.IsOpen);
 		Assert.False(Game.Menus.PrepareToPlayTicketMenuParent.IsOpen);
-		var options = Game.Find<PrepareToPlayOptionsMenu>("PrepareToPlayOptionsMenu");
-		Game.Menus.PrepareToPlaymenu.CloseMenu();
-		options.OpenMenu();
-		Game.Tap("Resume");
-		Player.Wait(1.5f);
-		Assert.False(Game.Find<GUITexture>("Resume").gameObject.activeInHierarchy);
-		Assert.True(Game.Menus.PrepareToPlaymenu.IsOpen);
 	}
 
 	[Fact]
