@@ -62,6 +62,5 @@ static class Dressing
 
 		if (!debug) return;
 		Kit.Add<DebugStuff>("DebugStuff");
-		Kit.Add<DebugGUITexture>("DebugGUITexture");
 	}
 }

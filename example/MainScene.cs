@@ -84,6 +84,7 @@ Thanks for playing";
 		_ticketCamera.orthographic = true;
 		_ticketCamera.orthographicSize = 60;
 		var guiCamera2 = Kit.Add<Camera>("GuiCamera2");
+		if (debug) guiCamera2.gameObject.AddComponent<DebugGUITexture>();
 
 		var screens = Kit.Add<GUIScreenParent>("GUIScreenParent");
 		screens.CreditsScreen = Kit.Gui("CreditsScreen", screens.transform, 0.5f, 0.5f, 1, 1);

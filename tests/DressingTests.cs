@@ -167,7 +167,7 @@ public class DressingTests
 		Game.Boot();
 		Player.Start(debug: true);
 		Player.Wait(1.5f);
-		Game.Find<DebugGUITexture>("DebugGUITexture");
+		Assert.NotNull(Game.Find<DebugGUITexture>("GuiCamera2").camera);
 		Player.Key("Menu");
 		Assert.Equal(0.01f, Time.fixedDeltaTime);
 		Player.Key("Menu");

@@ -67,6 +67,8 @@ namespace UnityEngine
 				Send(i.Owner, i.Method, null);
 			}
 			RunCoroutines(false);
+			foreach (var cam in Live().OfType<Camera>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList())
+				foreach (var b in cam.gameObject.components.OfType<MonoBehaviour>().Where(b => b.started && Runs(b)).ToList()) Call(b, "OnPostRender");
 			RunCoroutines(true);
 			foreach (var c in Live().OfType<ITimed>().ToList()) c.Advance(Time.deltaTime);
 			DestroyPending();
