@@ -75,18 +75,18 @@ public class DressingTests
 		Assert.Equal((offset + 0.25f) % 1, sign.mainTextureOffset.x, 3);
 		Assert.NotEqual(y, Camera.main.transform.position.y);
 		Player.Wait(3);
-		Assert.False(Game.Find<Transform>("WelcomeBanner").gameObject.activeSelf);
+		Assert.False(Game.Find<Transform>("WelcomeBanner").gameObject.active);
 
 		var ball = Obj("Ball");
 		ball.transform.position = Game.Find<Transform>("BaseballBoothBackstop").position;
-		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.AddComponent<Rigidbody>().isKinematic = true;
 		ball.AddComponent<SphereCollider>();
 		Player.Wait(0.1f);
 		Assert.Contains(Host.All<AudioSource>(), a => a.isPlaying && a.clip.name == "BackstopThud");
 
 		var pitch = (GameObject)UnityEngine.Object.Instantiate(Game.Find<ParlourGameBaseball>("BaseballBooth").BallSpawner.Prefab, new Vector3(0, 5, 10), Quaternion.identity);
 		Host.Step();
-		Assert.Equal(new Vector3(0, 0.1f, 10), pitch.transform.Find("BlobShadow").position);
+		Assert.Equal(new Vector3(0, 0.1f, 10), pitch.transform.FindChild("BlobShadow").position);
 	}
 
 	[Fact]
@@ -161,10 +161,10 @@ public class DressingTests
 		pool.Create(Host.MakeAsset(new GameObject("Pooled")), 2, null);
 		GameObject a = pool.GetObject(), b = pool.GetObject();
 		Assert.NotSame(a, b);
-		Assert.True(a.activeSelf && pool.IsObjectAlive(a));
+		Assert.True(a.active && pool.IsObjectAlive(a));
 		Assert.Same(a, pool.GetObject());
 		pool.ReleaseObject(b);
-		Assert.False(b.activeSelf);
+		Assert.False(b.active);
 		Assert.True(pool.IsObjectDead(b));
 		Assert.Same(b, pool.GetObject());
 		Assert.Same(a, pool.GetObject());

@@ -6,9 +6,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
+	/// <summary>Perspective with Unity's default field of view, 60 degrees, or orthographic.</summary>
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, orthographicSize = 5, depth;
+		public float orthographicSize = 5;
 		public bool orthographic;
 
 		public static Camera main { get { return Host.Live().OfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera" && c.gameObject.activeInHierarchy); } }
@@ -19,7 +20,7 @@ namespace UnityEngine
 			float nx = 2 * p.x / Screen.width - 1, ny = 2 * p.y / Screen.height - 1;
 			if (orthographic)
 				return new Ray(transform.position + transform.rotation * new Vector3(nx * orthographicSize * aspect, ny * orthographicSize, 0), transform.forward);
-			float h = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+			float h = (float)Math.Tan(30 * Mathf.Deg2Rad);
 			return new Ray(transform.position, transform.rotation * new Vector3(nx * h * aspect, ny * h, 1));
 		}
 
@@ -28,7 +29,7 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
 			float sx, sy;
 			if (orthographic) { sx = l.x / (orthographicSize * aspect); sy = l.y / orthographicSize; }
-			else { float h = (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); sx = l.x / (l.z * h * aspect); sy = l.y / (l.z * h); }
+			else { float h = (float)Math.Tan(30 * Mathf.Deg2Rad); sx = l.x / (l.z * h * aspect); sy = l.y / (l.z * h); }
 			return new Vector3((sx + 1) / 2 * Screen.width, (sy + 1) / 2 * Screen.height, l.z);
 		}
 	}
@@ -43,12 +44,9 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
-	public class Shader : Object { }
-
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Vector2 mainTextureScale = new Vector2(1, 1), mainTextureOffset;
 		public int renderQueue = 2000;
 
@@ -56,7 +54,7 @@ namespace UnityEngine
 		public Material(Material source)
 		{
 			name = source.name;
-			color = source.color; mainTexture = source.mainTexture; mainTextureScale = source.mainTextureScale; mainTextureOffset = source.mainTextureOffset; renderQueue = source.renderQueue;
+			color = source.color; mainTextureScale = source.mainTextureScale; mainTextureOffset = source.mainTextureOffset; renderQueue = source.renderQueue;
 		}
 
 		public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
@@ -101,19 +99,16 @@ namespace UnityEngine
 
 	public class MeshFilter : Component
 	{
-		public Mesh mesh, sharedMesh;
+		public Mesh sharedMesh;
 	}
 
 	public class GUIElement : Behaviour
 	{
-		public Rect pixelInset;
-
-		/// <summary>From the transform's position in screen fractions and its scale, plus pixelInset.</summary>
+		/// <summary>From the transform's position in screen fractions and its scale.</summary>
 		public Rect GetScreenRect()
 		{
 			Vector3 p = transform.position, s = transform.lossyScale;
-			float w = s.x * Screen.width + pixelInset.width, h = s.y * Screen.height + pixelInset.height;
-			return new Rect(p.x * Screen.width - s.x * Screen.width / 2 + pixelInset.x, p.y * Screen.height - s.y * Screen.height / 2 + pixelInset.y, w, h);
+			return new Rect(p.x * Screen.width - s.x * Screen.width / 2, p.y * Screen.height - s.y * Screen.height / 2, s.x * Screen.width, s.y * Screen.height);
 		}
 	}
 
@@ -126,7 +121,6 @@ namespace UnityEngine
 	public class GUIText : GUIElement
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public class TextMesh : Component
@@ -140,7 +134,7 @@ namespace UnityEngine
 		public string text { get; private set; }
 	}
 
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Once, Loop }
 
 	public class AnimationClip : Object
 	{
@@ -178,8 +172,6 @@ namespace UnityEngine
 			state.time = 0;
 			return true;
 		}
-
-		public void Stop() { foreach (var s in _states.Values) s.enabled = false; }
 
 		void ITimed.Advance(float dt)
 		{

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return !IsNull(o); }
-		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original)
 		{
@@ -50,8 +49,6 @@ namespace UnityEngine
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -61,20 +58,10 @@ namespace UnityEngine
 
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return _active; } }
 		public bool activeInHierarchy { get { return _active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool IsAsset { get { return isAsset || (transform.parent != null && transform.parent.gameObject.IsAsset); } }
 
-		public bool active
-		{
-			get { return _active; }
-			set
-			{
-				bool was = activeInHierarchy;
-				_active = value;
-				Host.OnActivityChanged(this, was);
-			}
-		}
+		public bool active { get { return _active; } }
 
 		public void SetActiveRecursively(bool state)
 		{
@@ -153,7 +140,6 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		// A copy of this object and everything under it; fields that point inside the original point
 		// at the copy's parts, and a script keeps only what Unity would serialize.
@@ -230,22 +216,16 @@ namespace UnityEngine
 		internal virtual void OnCloned() { }
 
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
 
 		public Renderer renderer { get { return go.renderer; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Animation animation { get { return go.animation; } }
 		public GUITexture guiTexture { get { return go.guiTexture; } }
 		public Collider collider { get { return go.collider; } }
-		public Camera camera { get { return go.camera; } }
 	}
 
 	public class Behaviour : Component
@@ -260,7 +240,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal IEnumerator routine;
-		internal MonoBehaviour owner;
 		internal object waitingOn;
 		internal bool done;
 
@@ -290,7 +269,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			var c = new Coroutine { routine = routine, owner = this };
+			var c = new Coroutine { routine = routine };
 			coroutines.Add(c);
 			Host.Coroutines.Add(c);
 			c.Step();
@@ -310,7 +289,6 @@ namespace UnityEngine
 			Host.Invokes.Add(new Host.PendingInvoke { Owner = this, Method = methodName, Due = Time.time + time, Rate = repeatRate });
 		}
 
-		public void CancelInvoke() { Host.Invokes.RemoveAll(i => i.Owner == this); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -6,25 +6,17 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Impulse }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true;
-		public float mass = 1, drag;
+		public bool isKinematic;
+		public float mass = 1;
 
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Vector3 position { get { return transform.position; } }
 
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			if (mode == ForceMode.Force) force *= Time.fixedDeltaTime / mass;
-			else if (mode == ForceMode.Acceleration) force *= Time.fixedDeltaTime;
-			else if (mode == ForceMode.Impulse) force /= mass;
-			velocity += force;
-		}
-
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		public void AddForce(Vector3 force, ForceMode mode) { velocity += force / mass; }
 		public void WakeUp() { }
 	}
 
@@ -33,14 +25,11 @@ namespace UnityEngine
 		public Vector3 point, normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
@@ -48,7 +37,7 @@ namespace UnityEngine
 
 	public abstract class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool isTrigger;
 
 		public Rigidbody attachedRigidbody
 		{
@@ -72,20 +61,17 @@ namespace UnityEngine
 
 		internal abstract bool Cast(Ray ray, float radius, out float distance, out Vector3 normal);
 		internal abstract Vector3 ClosestPoint(Vector3 p);
-		internal abstract Vector3 Center { get; }
 	}
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center, size = Vector3.one;
-
-		internal override Vector3 Center { get { return transform.TransformPoint(center); } }
+		public Vector3 size = Vector3.one;
 
 		internal override bool Cast(Ray ray, float radius, out float distance, out Vector3 normal)
 		{
 			distance = 0; normal = Vector3.zero;
-			Vector3 s = transform.lossyScale, o = transform.InverseTransformPoint(ray.origin) - center;
-			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - center - o;
+			Vector3 s = transform.lossyScale, o = transform.InverseTransformPoint(ray.origin);
+			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
 			Vector3 half = size / 2 + new Vector3(radius / Math.Abs(s.x), radius / Math.Abs(s.y), radius / Math.Abs(s.z));
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			int axis = 0;
@@ -108,26 +94,24 @@ namespace UnityEngine
 
 		internal override Vector3 ClosestPoint(Vector3 p)
 		{
-			Vector3 l = transform.InverseTransformPoint(p) - center, h = size / 2;
-			return transform.TransformPoint(center + new Vector3(Mathf.Clamp(l.x, -h.x, h.x), Mathf.Clamp(l.y, -h.y, h.y), Mathf.Clamp(l.z, -h.z, h.z)));
+			Vector3 l = transform.InverseTransformPoint(p), h = size / 2;
+			return transform.TransformPoint(new Vector3(Mathf.Clamp(l.x, -h.x, h.x), Mathf.Clamp(l.y, -h.y, h.y), Mathf.Clamp(l.z, -h.z, h.z)));
 		}
 
 		internal Vector3[] Corners()
 		{
 			var list = new List<Vector3>();
 			for (int i = 0; i < 8; i++)
-				list.Add(transform.TransformPoint(center + Vector3.Scale(size / 2, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1))));
+				list.Add(transform.TransformPoint(Vector3.Scale(size / 2, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1))));
 			return list.ToArray();
 		}
 	}
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
-		public float radius = 0.5f;
-
-		internal override Vector3 Center { get { return transform.TransformPoint(center); } }
-		internal float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
+		// Unity's default: centred on its object, radius 0.5 before scale.
+		internal Vector3 Center { get { return transform.position; } }
+		internal float WorldRadius { get { Vector3 s = transform.lossyScale; return 0.5f * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
 
 		internal override bool Cast(Ray ray, float extra, out float distance, out Vector3 normal)
 		{
@@ -151,16 +135,15 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static readonly HashSet<Tuple<Collider, Collider>> Contacts = new HashSet<Tuple<Collider, Collider>>();
 
-		static IEnumerable<Collider> Colliders() { return Host.Live().OfType<Collider>().Where(c => c.enabled && c.gameObject.activeInHierarchy); }
+		static IEnumerable<Collider> Colliders() { return Host.Live().OfType<Collider>().Where(c => c.gameObject.activeInHierarchy); }
 
 		internal static void Step(float dt)
 		{
 			foreach (var body in Host.Live().OfType<Rigidbody>().Where(b => !b.isKinematic && b.gameObject.activeInHierarchy).ToList())
 			{
-				if (body.useGravity) body.velocity += gravity * dt;
+				body.velocity += new Vector3(0, -9.81f, 0) * dt;
 				body.transform.position += body.velocity * dt;
 			}
 
@@ -190,9 +173,8 @@ namespace UnityEngine
 				Host.Send(b.gameObject, "OnTrigger" + phase, a);
 				return;
 			}
-			Vector3 va = a.attachedRigidbody ? a.attachedRigidbody.velocity : Vector3.zero, vb = b.attachedRigidbody ? b.attachedRigidbody.velocity : Vector3.zero;
-			Host.Send(a.gameObject, "OnCollision" + phase, new Collision { collider = b, relativeVelocity = vb - va });
-			Host.Send(b.gameObject, "OnCollision" + phase, new Collision { collider = a, relativeVelocity = va - vb });
+			Host.Send(a.gameObject, "OnCollision" + phase, new Collision { collider = b });
+			Host.Send(b.gameObject, "OnCollision" + phase, new Collision { collider = a });
 		}
 
 		static bool Overlap(Collider a, Collider b)

@@ -30,8 +30,7 @@ namespace UnityEngine
 			set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { _localRotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(up, value) * rotation; } }
@@ -60,11 +59,8 @@ namespace UnityEngine
 			if (value != null) value._children.Add(this);
 		}
 
-		public Transform root { get { return _parent == null ? this : _parent.root; } }
 		public int childCount { get { return _children.Count; } }
-		public Transform GetChild(int index) { return _children[index]; }
 		public Transform FindChild(string name) { return _children.FirstOrDefault(c => c.name == name); }
-		public Transform Find(string name) { return FindChild(name); }
 		public IEnumerator GetEnumerator() { return _children.ToList().GetEnumerator(); }
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -80,7 +76,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		// About an axis given in local space, as Unity's Rotate does by default.
 		public void Rotate(Vector3 axis, float degrees) { _localRotation = _localRotation * Quaternion.AngleAxis(degrees, axis); }
