@@ -23,13 +23,7 @@ static class BaseballBooth
 		batter.Bat.AddComponent<BBBat>();
 		batter.Bat.AddComponent<Rigidbody>().isKinematic = true;
 
-		var ball = Kit.Prefab("Ball");
-		ball.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-		ball.AddComponent<MeshRenderer>().sharedMaterial = Kit.Mat("Ball");
-		ball.AddComponent<SphereCollider>();
-		ball.AddComponent<Rigidbody>();
-		ball.AddComponent<BBBall>();
-		ball.AddComponent<PauseableRigidbody>();
+		var ball = Kit.Ball("Ball", 0.5f);
 		game.BallSpawner = Kit.Add<PrefabSpawner>("BallSpawner", booth, new Vector3(0, 1.5f, 15));
 		game.BallSpawner.Prefab = ball;
 		game.BallSpawner.SpawnOnStart = false;
@@ -48,10 +42,7 @@ static class BaseballBooth
 		Trigger<RunTrigger>(booth, BaseHit.HomeRun, new Vector3(0, 40, 40), new Vector3(80, 32, 4));
 		Trigger<RunTrigger>(booth, BaseHit.ExtraInning, new Vector3(0, 20, 36), new Vector3(6, 6, 3));
 
-		var barrel = Kit.Prefab("Barrel");
-		barrel.AddComponent<MeshRenderer>().sharedMaterial = Kit.Mat("Barrel");
-		game.RunsBarrel = Kit.Add<ScoreBarrelSystem>("RunsBarrel", booth, new Vector3(0, 8, 30));
-		game.RunsBarrel.BarrelPrefab = barrel;
+		game.RunsBarrel = Kit.Barrels("RunsBarrel", booth, new Vector3(0, 8, 30), 3, "Barrel");
 
 		game.BaseLights = new BaseLight[3];
 		for (int i = 0; i < 3; i++)

@@ -24,7 +24,10 @@ static class CricketBooth
 		game.Bowler.transform.rotation = Quaternion.Euler(0, 180, 0);
 		thrower.InstantiatedObjectParent = Kit.Add<InstantiatedObjectsParent>("Balls", booth).gameObject;
 		thrower.MessageReceiver = game.gameObject;
-		thrower.Prefab = Ball();
+		thrower.Prefab = Kit.Ball("CricketBall", 0.4f);
+		thrower.Prefab.layer = BallLayer;
+		thrower.Prefab.rigidbody.mass = BallMass;
+		thrower.Prefab.AddComponent<CKBall>();
 		thrower.ThrowForces = new[] { new Vector3(0, 3, -20) * BallMass };
 		thrower.ThrowRandomness = new Vector3(0.2f, 0.2f, 0.5f) * BallMass;
 
@@ -41,26 +44,12 @@ static class CricketBooth
 
 		Targets(game, booth);
 
-		game.RunsBarrel = Barrels("RunsBarrel", booth, new Vector3(-6, 6, 18), 3);
-		game.OutsBarrel = Barrels("OutsBarrel", booth, new Vector3(6, 6, 18), 2);
+		game.RunsBarrel = Kit.Barrels("RunsBarrel", booth, new Vector3(-6, 6, 18), 3, "BarrelDigits");
+		game.OutsBarrel = Kit.Barrels("OutsBarrel", booth, new Vector3(6, 6, 18), 2, "BarrelDigits");
 		return game;
 	}
 
 	const float BallMass = 8;
-
-	static GameObject Ball()
-	{
-		var ball = Kit.Prefab("CricketBall");
-		ball.layer = BallLayer;
-		ball.transform.localScale = Vector3.one * 0.4f;
-		ball.AddComponent<MeshRenderer>().sharedMaterial = Kit.Mat("CricketBall");
-		ball.AddComponent<Rigidbody>().mass = BallMass;
-		ball.AddComponent<SphereCollider>();
-		ball.AddComponent<CKBall>();
-		ball.AddComponent<BBBall>();
-		ball.AddComponent<PauseableRigidbody>();
-		return ball;
-	}
 
 	/// <summary>A track across the foot of the screen, its knob sliding between two points.</summary>
 	static ControlSlider Slider(Transform booth)
@@ -126,15 +115,5 @@ static class CricketBooth
 		// Turned once the board is on it, as a child keeps its world pose when parented.
 		target.transform.LookAt(new Vector3(parent.position.x, at.y, parent.position.z));
 		return target;
-	}
-
-	static ScoreBarrelSystem Barrels(string name, Transform booth, Vector3 position, int digits)
-	{
-		var barrel = Kit.Prefab(name + "Digit");
-		barrel.AddComponent<MeshRenderer>().sharedMaterial = Kit.Mat("BarrelDigits");
-		var system = Kit.Add<ScoreBarrelSystem>(name, booth, position);
-		system.BarrelPrefab = barrel;
-		system.NumBarrels = digits;
-		return system;
 	}
 }

@@ -8,20 +8,10 @@ static class Dressing
 	public static void Build(bool debug, ParlourGame baseball, ParlourGame cricket)
 	{
 		var parlour = baseball.transform.parent;
-		System.Func<string, Transform, Vector3, Vector3, GameObject> piece = (name, parent, position, size) =>
-		{
-			var go = Kit.Obj(name, parent, position);
-			go.transform.localScale = size;
-			go.AddComponent<MeshRenderer>().sharedMaterial = Kit.Mat(name);
-			return go;
-		};
+		System.Func<string, Transform, Vector3, Vector3, GameObject> piece = (name, parent, position, size) => Kit.Box(name, parent, position, size, collider: false);
 
 		// The clock over the parlour, H MM SS on six barrels.
-		var barrel = Kit.Prefab("ClockBarrel");
-		barrel.AddComponent<MeshRenderer>().sharedMaterial = Kit.Mat("ClockBarrel");
-		var clock = Kit.Add<ScoreBarrelSystem>("WorldClock", parlour, new Vector3(100, 15, 10));
-		clock.BarrelPrefab = barrel;
-		clock.NumBarrels = 6;
+		var clock = Kit.Barrels("WorldClock", parlour, new Vector3(100, 15, 10), 6, "ClockBarrel");
 		clock.IsClock = true;
 		clock.gameObject.AddComponent<WorldClock>();
 

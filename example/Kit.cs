@@ -40,14 +40,38 @@ static class Kit
 		return text;
 	}
 
-	/// <summary>A box of the given size with a renderer and a box collider.</summary>
-	public static GameObject Box(string name, Transform parent, Vector3 localPosition, Vector3 size, bool trigger = false)
+	/// <summary>A box of the given size with a renderer and, unless collider is false, a box collider.</summary>
+	public static GameObject Box(string name, Transform parent, Vector3 localPosition, Vector3 size, bool trigger = false, bool collider = true)
 	{
 		var go = Obj(name, parent, localPosition);
 		go.transform.localScale = size;
 		go.AddComponent<MeshRenderer>().sharedMaterial = Mat(name);
-		go.AddComponent<BoxCollider>().isTrigger = trigger;
+		if (collider) go.AddComponent<BoxCollider>().isTrigger = trigger;
 		return go;
+	}
+
+	/// <summary>A booth's ball prefab: a sphere of the given size with a body that pauses with the booth.</summary>
+	public static GameObject Ball(string name, float size)
+	{
+		var ball = Prefab(name);
+		ball.transform.localScale = Vector3.one * size;
+		ball.AddComponent<MeshRenderer>().sharedMaterial = Mat(name);
+		ball.AddComponent<SphereCollider>();
+		ball.AddComponent<Rigidbody>();
+		ball.AddComponent<BBBall>();
+		ball.AddComponent<PauseableRigidbody>();
+		return ball;
+	}
+
+	/// <summary>A row of score barrels, digits long, each a copy of a prefab named barrel.</summary>
+	public static ScoreBarrelSystem Barrels(string name, Transform parent, Vector3 position, int digits, string barrel)
+	{
+		var prefab = Prefab(barrel);
+		prefab.AddComponent<MeshRenderer>().sharedMaterial = Mat(barrel);
+		var row = Add<ScoreBarrelSystem>(name, parent, position);
+		row.BarrelPrefab = prefab;
+		row.NumBarrels = digits;
+		return row;
 	}
 
 	public static Animation Anim(GameObject go, string clipName, float length, bool loop = false)

@@ -17,14 +17,12 @@ public class CricketTests
 		return (ParlourGameCricket)GameSettings.CurrentGame;
 	}
 
+	/// <summary>A copy of the booth's own ball, held still at a hit's speed.</summary>
 	static GameObject NewBall()
 	{
-		var ball = new GameObject("Ball");
-		ball.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 20);
+		var ball = (GameObject)Object.Instantiate(Host.All<CKThrower>()[0].Prefab);
+		ball.rigidbody.velocity = new Vector3(0, 0, 20);
 		ball.rigidbody.isKinematic = true;
-		ball.AddComponent<SphereCollider>();
-		ball.AddComponent<BBBall>();
-		ball.AddComponent<CKBall>();
 		return ball;
 	}
 
