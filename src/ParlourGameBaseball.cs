@@ -200,7 +200,7 @@ public class ParlourGameBaseball : ParlourGame
         }
 
         int moved = (_bases | 1) << numBases;
-        SetBases(moved & 14);
+        SetBases(moved & BasesLoaded);
 
         int runs = 0;
         for(int scored = moved >> 4; scored != 0; scored >>= 1)
