@@ -288,7 +288,6 @@ namespace UnityEngine
 		{
 			Host.Invokes.Add(new Host.PendingInvoke { Owner = this, Method = methodName, Due = Time.time + time, Rate = repeatRate });
 		}
-
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
