@@ -47,8 +47,9 @@ public class CKBowler : GameBehaviour {
 	override public void OnParlourGameReset() {
 		_state = CricketBowlerState.NullState;
 		_bowlPercent = 0;
+		_pullbackPercent = 0;
 		// Resetting to NullState stops all motion until the next activation.
-		RotatingBody.transform.rotation = _initialBowlerRotation;
+		RotatingBody.transform.localRotation = _initialBowlerRotation;
 
 	}
 
@@ -85,7 +86,9 @@ public class CKBowler : GameBehaviour {
 		
 	}
 	void StartReturnToReady() {
-		ChangeState(CricketBowlerState.ReturningToReady);
+		if (_state == CricketBowlerState.BowlCompleted) {
+			ChangeState(CricketBowlerState.ReturningToReady);
+		}
 	}
 
 	void StateBowling() {

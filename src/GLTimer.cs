@@ -50,6 +50,8 @@ public class GLTimer : GameBehaviour
 
     public void Kill()
     {
+        // Destroy waits for the end of the frame; a killed timer must not fire before then.
+        _running = false;
         Destroy(gameObject);
     }
 

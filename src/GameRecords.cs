@@ -78,12 +78,15 @@ public class GameRecords
     }
 
     /// <summary>
-    /// Only HighScore is cleared in memory. The other stats keep their values until the next Load,
-    /// and a Save made before that writes them back.
+    /// Clears the stats in memory as well as the saved keys, so a later Save writes zeros.
     /// </summary>
     void ResetStandardData()
     {
         HighScore = 0;
+        TotalScore = 0;
+        LastScore = 0;
+        GamesPlayed = 0;
+        HotStreak = 0;
         SaveData.DeleteKey(_key + "_highScore");
         SaveData.DeleteKey(_key + "_totalScore");
         SaveData.DeleteKey(_key + "_lastScore");

@@ -66,7 +66,7 @@ public class ParlourMenuManager : GameBehaviour
 	{
 		get
 		{
-			var currentGame = (ParlourGame)ParlourBooths[_currentCameraIndex];
+			var currentGame = ParlourBooths[_currentCameraIndex] as ParlourGame;
 			if (currentGame == null)
 			{
 				Debug.LogError("Invalid Game Selected");

@@ -174,6 +174,8 @@ public class SoundManager : MonoBehaviour
     public void FadeInMusic(AudioClip clip)
     {
         _newMusicClip = clip;
+        // A fade still running would pull the volume against this one.
+        StopAllCoroutines();
         StartCoroutine(DoFadeInMusic());
     }
 

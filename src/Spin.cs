@@ -50,7 +50,7 @@ public class Spin : GameBehaviour
         if (_spinning)
         {
             // Speed is in degrees per second, scaled by the elapsed time.
-            transform.Rotate(transform.forward, Speed*Time.deltaTime);
+            transform.Rotate(Vector3.forward, Speed*Time.deltaTime);
         }
     }
 }

@@ -6,14 +6,14 @@ public class StretchQuadToFit : MonoBehaviour
 
     private void Start()
     {
-        // Height is the orthographic size and width scales by aspect; e.g. 16:9 with size 5 gives
-        // about 8.9 by 5.
+        // The orthographic size is half the view's height, so the height is twice it and the width
+        // that times the aspect; e.g. 16:9 with size 5 gives about 17.8 by 10.
         var ratio = (float) Screen.width/Screen.height;
 
         var scale = new Vector3
         {
-            x = ratio * Camera.orthographicSize,
-            y = Camera.orthographicSize,
+            x = ratio * 2 * Camera.orthographicSize,
+            y = 2 * Camera.orthographicSize,
             z = 1
         };
 

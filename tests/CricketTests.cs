@@ -147,5 +147,19 @@ public class CricketTests
 		Assert.False(GUIScreenParent.GetInstance().GameOver.enabled);
 		Assert.Equal(ParlorGameState.Activating, game.GameState);
 		Assert.Equal(0, game.OutsBarrel.Value + game.RunsBarrel.Value);
+		Assert.Equal(Quaternion.identity, game.Bowler.RotatingBody.transform.localRotation);
+	}
+
+	[Fact]
+	public void TheBowlersResetCancelsItsPendingReturnToReady()
+	{
+		var game = Play();
+		WaitForBowl();
+		Player.Wait(0.5f);
+		// Left alone, the return would be due 1.2 s on and hand the spawner a new ball a second
+		// after that, before the next bowl falls due.
+		game.Bowler.OnParlourGameReset();
+		Player.Wait(2.4f);
+		Assert.Equal(0, game.Bowler.BallSpawner.transform.childCount);
 	}
 }

@@ -64,7 +64,7 @@ public class DressingTests
 	{
 		Game.Start();
 		Assert.Equal(new Vector3(100, 25, 10), Game.Find<Transform>("Lamp").position);
-		Assert.Equal(4f / 3 * 5, Game.Find<Transform>("Backdrop").localScale.x, 3);
+		Assert.Equal(4f / 3 * 10, Game.Find<Transform>("Backdrop").localScale.x, 3);
 		Assert.Equal(3001, Game.Find<Renderer>("SignGlass").material.renderQueue);
 		Assert.Equal(20, Game.Find<Renderer>("SignStripes").material.mainTextureScale.x);
 		var sign = Game.Find<Renderer>("ParlourSign").material;
@@ -110,6 +110,13 @@ public class DressingTests
 		Assert.Equal(Quaternion.identity, pin.rotation);
 		Host.Step();
 		Assert.Equal(340.2f, fan.eulerAngles.y, 1);
+
+		// A piece set turned spins about its own forward axis, which stays put.
+		var turned = Obj("Turned");
+		turned.transform.rotation = Quaternion.Euler(0, 90, 0);
+		turned.AddComponent<Spin>()._spinning = true;
+		Player.Wait(1);
+		Assert.Equal(1, turned.transform.forward.x, 3);
 	}
 
 	[Fact]

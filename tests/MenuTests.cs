@@ -160,6 +160,12 @@ public class MenuTests
 		Assert.Contains("sound MusicAmbient", Player.Look());
 		Player.Wait(0.5f);
 		Assert.Contains("sound Ambient", Player.Look());
+		// A second fade while the first is still raising the volume takes over from it.
+		sounds.FadeInMusic(MenuSoundParent.Instance.MusicAmbient);
+		Player.Wait(0.3f);
+		sounds.FadeInMusic(MenuSoundParent.Instance.Ambient);
+		Player.Wait(1);
+		Assert.Contains("sound Ambient", Player.Look());
 	}
 
 	static ParlourGame Baseball { get { return Game.Find<ParlourGame>("BaseballBooth"); } }
@@ -300,5 +306,11 @@ public class MenuTests
 		Baseball.ResetGame();
 		Player.Wait(3);
 		Assert.Equal(2, calls);
+
+		// A one-shot timer fires once, though a slow frame runs two fixed steps before it is gone.
+		var once = GLTimer.CreateTimer(Baseball.gameObject, () => calls++, 0);
+		once.OnFixedUpdate();
+		once.OnFixedUpdate();
+		Assert.Equal(3, calls);
 	}
 }

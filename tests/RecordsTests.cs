@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,12 @@ public class RecordsTests
 		Assert.Equal("12", Game.Find<GUIText>("BaseballHighScore").text);
 		Assert.Equal("6.67", Game.Find<GUIText>("BaseballAverageScore").text);
 		Assert.Equal("4", Game.Find<GUIText>("BaseballHotStreak").text);
+
+		var records = new GameRecords("Baseball");
+		records.Load();
+		records.Reset();
+		records.Save();
+		Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { "totalScore", "lastScore", "gamesPlayed", "hotStreak" }.Select(k => PlayerPrefs.GetInt("Baseball_" + k)));
 		File.Delete(prefs);
 	}
 }
