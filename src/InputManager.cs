@@ -16,10 +16,11 @@ public class InputManager : MonoBehaviour
 
     private void UpdateFingerIsDownState()
     {
-        // There is no return here, so the checks below overwrite this false.
+        // No press counts while the loading screen shows.
         if (GameSettings.LoadingScreenIsActive)
         {
             FingerIsDown = false;
+            return;
         }
 
         if (UnityHelper.IsTouchPlatform())
@@ -139,7 +140,7 @@ public class InputManager : MonoBehaviour
         }
         
         // Single update per tick
-        _isDirty = true;
+        _isDirty = false;
         _fingerWasDown = FingerIsDown;
     }
 

@@ -8,7 +8,7 @@ public class LoadCreditsText : MonoBehaviour
     public TextAsset TextFile;
     public int LinesToDisplay = 18;
 
-    private string _fullText;
+    private string _fullText = string.Empty;
     private List<string> _fullTextStrings = new List<string>();
     private int _lineOffset;
     private float _offset;

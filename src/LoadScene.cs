@@ -27,10 +27,14 @@ public class LoadScene : MonoBehaviour
     void Update()
     {
         if (_levelLoadOp == null || !_levelLoadOp.isDone) return;
-        Destroy(LoadingButton);
+        if (!_destroyed)
+        {
+            _destroyed = true;
+            Destroy(LoadingButton);
 
-        EnterButton.SetActiveRecursively(true);
-        EnterButton.transform.parent.gameObject.animation.Play();
+            EnterButton.SetActiveRecursively(true);
+            EnterButton.transform.parent.gameObject.animation.Play();
+        }
 
         // The screen is dismissed only when a press ends after loading is done. A press that is
         // already held when loading ends does count.

@@ -12,11 +12,11 @@ public class RotateLeftRight : GameBehaviour
         _time += Time.deltaTime;
 
         var range = AngleMax - AngleMin;
-        // PingPong over the angle range, then centred on zero, gives the swing; e.g. -20 to 20
-        // swings -20 to +20. The swing is always centred on zero, not on AngleMin and AngleMax.
+        // PingPong over the angle range, then offset by AngleMin, gives the swing; e.g. -20 to 20
+        // swings -20 to +20, and 0 to 40 swings 0 to +40.
         var t = Mathf.PingPong(_time * Speed, range);
 
-        t -= range/2;
+        t += AngleMin;
 
         transform.rotation = Quaternion.Euler(new Vector3(0, t, 0));
     }

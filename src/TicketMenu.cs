@@ -472,9 +472,9 @@ public abstract class TicketMenu : MenuBase
 
     private void SnapToClosest()
     {
-        // The distance is unsigned, so this assumes the strip only ever moves in the _moveDir
-        // direction from its start.
-        float distNotCurrent = Vector3.Distance(_transform.position, _initialPosition);
+        // Travel toward later tickets, along -_moveDir; an overstep before the first ticket counts
+        // as none.
+        float distNotCurrent = Mathf.Max(0, Vector3.Dot(_transform.position - _initialPosition, -_moveDir));
 
         // e.g. a distance of 27 with spacing 10 gives element 2 and a remainder of 7, which rounds
         // up to 3 on a slow release.
