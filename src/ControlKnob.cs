@@ -21,13 +21,11 @@ public class ControlKnob : PennyArcadeControl {
 	}
 
 	void RotateControlToPoint(Vector3 newPos) {
-		Vector3 nextPoint = newPos;
-		
 		Vector3 old = _latchPoint - transform.position;
 		// z is dropped so the angle is measured in the XY plane around the knob's centre.
 		old.z = 0;
 		old.Normalize();
-		Vector3 next = nextPoint - transform.position;
+		Vector3 next = newPos - transform.position;
 		next.z = 0;
 		next.Normalize();
 		
@@ -47,7 +45,7 @@ public class ControlKnob : PennyArcadeControl {
 		UserInput.x = deltaAngle * 1.00f;
 		
 		// Moving the latch makes the next step report only the new increment.
-		_latchPoint = nextPoint;
+		_latchPoint = newPos;
 	}
 
 	public override void OnFixedUpdate() {

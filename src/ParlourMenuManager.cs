@@ -376,7 +376,7 @@ public class ParlourMenuManager : GameBehaviour
 	{
 		foreach (var booth in ParlourBooths)
 		{
-			if (booth == CurrentGame as ParlourBooth)
+			if (booth == CurrentGame)
 			{
 				continue;
 			}
@@ -389,7 +389,7 @@ public class ParlourMenuManager : GameBehaviour
 	{
 		foreach (var booth in ParlourBooths)
 		{
-			if (booth == CurrentGame as ParlourBooth)
+			if (booth == CurrentGame)
 			{
 				continue;
 			}
@@ -641,8 +641,8 @@ public class ParlourMenuManager : GameBehaviour
 
 		// Both fire two seconds after game over, letting the final moment play out before the
 		// screen and menus appear.
-		GLTimer.CreateTimer(gameObject,(TimerDelegate)DisplayGameOverScreen, 2.0f);
-		GLTimer.CreateTimer(gameObject, (TimerDelegate)ToggleMenu, 2.0f);
+		GLTimer.CreateTimer(gameObject, DisplayGameOverScreen, 2.0f);
+		GLTimer.CreateTimer(gameObject, ToggleMenu, 2.0f);
 	}
 
 	void DisplayGameOverScreen()

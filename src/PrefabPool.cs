@@ -85,8 +85,7 @@ public class PrefabPool
         // Runs backwards because ReleaseObject removes items from this list.
         for (int i = _aliveObjects.Count - 1; i >= 0; i--)
         {
-            var ao = _aliveObjects[i];
-            ReleaseObject(ao);
+            ReleaseObject(_aliveObjects[i]);
         }
     }
 

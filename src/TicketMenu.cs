@@ -371,11 +371,9 @@ public abstract class TicketMenu : MenuBase
                 if (!_currentTouchIsPotentialTap)
                 {
                     Vector3 swipe = _newTouchPosition - _oldTouchPosition;
-                    float dir = swipe.x;
-
                     // A release moving more than 5 pixels since the last drag step counts as a
                     // fast swipe and snaps one ticket in the swipe direction.
-                    _testIsFastSwipe = Mathf.Abs(dir) > 5; 
+                    _testIsFastSwipe = Mathf.Abs(swipe.x) > 5; 
                     _testIsRightToLeftSwipe = swipe.x < 0;
                 }
                                 
@@ -623,16 +621,14 @@ public abstract class TicketMenu : MenuBase
             return;
         }
 
-        var guiTexture = displayTexture;
-
-        if (guiTexture == null)
+        if (displayTexture == null)
         {
             Debug.LogError("GameObject does not have a GuiTexture component");
             return;
         }
 
-        guiTexture.enabled = true;
-        _currentGuiObject = guiTexture;
+        displayTexture.enabled = true;
+        _currentGuiObject = displayTexture;
         _currentGuiObject.SendMessage("MSG_OnDisplay", SendMessageOptions.DontRequireReceiver);
         // Must come after _currentGuiObject is set, because the DisplayingGUI setter uses it.
         DisplayingGUI = true;
