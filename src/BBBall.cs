@@ -49,21 +49,21 @@ public class BBBall : GameBehaviour
             return;
         }
 
-        Ray tempRay = new Ray(rigidbody.position, rigidbody.velocity.normalized);
-        RaycastHit[] hits = Physics.SphereCastAll(tempRay, CastRadius, CastDist, LayerMask);
+        Ray ray = new Ray(rigidbody.position, rigidbody.velocity.normalized);
+        RaycastHit[] hits = Physics.SphereCastAll(ray, CastRadius, CastDist, LayerMask);
 
         if(hits.Length <= 0)
             return;
 
         Debug.Log("hit this many objects: " + hits.Length);
-        foreach(RaycastHit single in hits)
+        foreach(RaycastHit hit in hits)
         {
-            Debug.Log("raycast: " + single.collider.gameObject.name);
+            Debug.Log("raycast: " + hit.collider.gameObject.name);
 
-            _raycastHitPos = single.point;      // for debugging
+            _raycastHitPos = hit.point;      // for debugging
             // Every hit within CastDist is passed on, again on each fixed step the cast still
             // finds it.
-            ParentBatter.OnHitBall(rigidbody, tempRay, single);
+            ParentBatter.OnHitBall(rigidbody, ray, hit);
         }
     }
 

@@ -45,8 +45,8 @@ public class CKTargetParent : GameBehaviour {
 	}
 
 	public void SetMovingOutsOpen(bool open) {
-		foreach (CKTarget val in MovingOuts) {
-			val.IsOpen = open;
+		foreach (CKTarget target in MovingOuts) {
+			target.IsOpen = open;
 		}
 	}
 

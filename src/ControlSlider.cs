@@ -85,7 +85,7 @@ public class ControlSlider : PennyArcadeControl {
 		float sign = Mathf.Sign(latchDirection.x);
 		float distance = latchDirection.magnitude;
 
-		const float rotationSpeedMultiplier = 0.05f;
+		const float slideSpeedMultiplier = 0.05f;
 
 		// A drag with no movement leaves the percent and latch point unchanged.
 		if (distance <= System.Single.Epsilon) { 
@@ -93,7 +93,7 @@ public class ControlSlider : PennyArcadeControl {
 		}
 
 		// A drag of 4 world units gives 4 * 0.05 = 0.2 of the full slider.
-		_slidePercent += distance * sign * rotationSpeedMultiplier;
+		_slidePercent += distance * sign * slideSpeedMultiplier;
 
 		UpdatePosition();
 

@@ -14,7 +14,7 @@ public abstract class MenuSystem : MenuBase
 	private const float NoAlpha = 0.0f;
 	
 	private const float AlphaFadeSpeed = 1.0f;
-	private const float AplhaFadeOutSpeed = 2.0f;
+	private const float AlphaFadeOutSpeed = 2.0f;
 
 	private MenuTransitionMode _defaultTransitionMode;
 	public Color HoverOffColor;
@@ -390,7 +390,7 @@ public abstract class MenuSystem : MenuBase
     // Alpha drops by 2 per second, so fading out from 0.6 takes about 0.3 seconds.
     while (Alpha > NoAlpha)
     {
-      Alpha -= AplhaFadeOutSpeed * Time.deltaTime;
+      Alpha -= AlphaFadeOutSpeed * Time.deltaTime;
       yield return null;
     }
     HideElements();

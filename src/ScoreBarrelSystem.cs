@@ -109,9 +109,8 @@ public class ScoreBarrelSystem : GameBehaviour
     {
         // Validate value
         value = Mathf.Clamp(value, 0, _maxValue);
-        // This local hides the field _value. The field keeps the raw value, not the
-        // clock-converted one.
-        int _value = value;
+        // The field _value keeps the raw value, not the clock-converted one shown here.
+        int displayValue = value;
 
         // If this is a clock, convert the seconds value to let's say HH:MM:SS -> 012345
         if(IsClock)
@@ -124,7 +123,7 @@ public class ScoreBarrelSystem : GameBehaviour
             int numMins = (value % SecondsInAnHour) / SecondsInAMinute;
             numMins *= 100;
             int numSecs = (value % SecondsInAnHour) % SecondsInAMinute;
-            _value = numHours + numMins + numSecs;
+            displayValue = numHours + numMins + numSecs;
         }
 
         int lastValue = 0;
@@ -132,11 +131,11 @@ public class ScoreBarrelSystem : GameBehaviour
         for (int i = 0; i < NumBarrels; ++i)
         {
             int barrelValue = 0;
-            // Once _value is zero, every barrel shows 0.
-            if (_value > 0)
+            // Once displayValue is zero, every barrel shows 0.
+            if (displayValue > 0)
             {
                 // Get the value for the barrel
-                barrelValue = _value % mod;
+                barrelValue = displayValue % mod;
 
                 // Take off the lastValue
                 barrelValue -= lastValue;

@@ -67,7 +67,7 @@ public class SoundManager : MonoBehaviour
         }
 
         var index = 0;
-        var foundLowerPriority = false;
+        var allChannelsBusy = false;
         while (true)
         {
             _currentAudioIndex++;
@@ -83,7 +83,7 @@ public class SoundManager : MonoBehaviour
 
             // The second pass replaces a channel whose priority value is below the new sound's; if
             // none qualifies the sound is dropped.
-            if (foundLowerPriority)
+            if (allChannelsBusy)
             {
                 if (_audioSources[_currentAudioIndex].priority < (int)priority)
                 {
@@ -111,7 +111,7 @@ public class SoundManager : MonoBehaviour
                 // After a full pass finds every channel busy, restart from channel 0 for the
                 // priority pass.
                 index = 0;
-                foundLowerPriority = true;
+                allChannelsBusy = true;
                 _currentAudioIndex = 0;
                 continue;
             }

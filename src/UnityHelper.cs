@@ -43,9 +43,9 @@ public static class UnityHelper
 
     public static Transform[] GetAllChildren(this Transform transform)
     {
-        var temp = new List<Transform>();
-        GetChildren(transform, ref temp);
-        return temp.ToArray();
+        var children = new List<Transform>();
+        GetChildren(transform, ref children);
+        return children.ToArray();
     }
 
     /// <summary>
