@@ -71,7 +71,7 @@ public class AchievementSystem
 
     private static bool IsUnlocked(string achievementString)
     {
-        return PlayerPrefs.GetInt(achievementString) == 1;
+        return PlayerPrefs.GetInt(achievementString) == (int) AchievementLockState.Unlocked;
     }
 
     public static bool IsUnlocked(Achievement achievement)

@@ -16,7 +16,7 @@ public class UserSettings
         {
             // The clamp keeps the stored step in 0..10, so stepping down at 0 or up at 10 stays in
             // range.
-            value = Mathf.Clamp(value, 0, MaxVolume);
+            value = Mathf.Clamp(value, MinVolume, MaxVolume);
 
             _volumeSfx = value;
             // Unity's volume is the step scaled to 0..1. For example, step 3 gives 0.3.
@@ -30,7 +30,7 @@ public class UserSettings
 
         set
         {
-            value = Mathf.Clamp(value, 0, MaxVolume);
+            value = Mathf.Clamp(value, MinVolume, MaxVolume);
 
             _volumeMusic = value;
             UnityVolumeMusic = value * 0.1f;
