@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The cricket booth through the host (job 13) and the rules of its game.</summary>
+/// <summary>The cricket booth through the host and the rules of its game.</summary>
 public class CricketTests
 {
 	/// <summary>At booth select, over to the cricket booth, in, Insert Coin and on till it plays.</summary>

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Score barrels, the booths' dressing, the helpers and the debug aids (jobs 19, 21, 22, 23).</summary>
+/// <summary>Score barrels, the booths' dressing, the helpers and the debug aids.</summary>
 public class DressingTests
 {
 	static int[] Digits(ScoreBarrelSystem s) { return s.GetComponentsInChildren<ScoreBarrel>().Select(b => b.Value).ToArray(); }
@@ -17,7 +17,7 @@ public class DressingTests
 	}
 
 	[Fact]
-	public void Job19_ClockShowsTheTimeOfDay()
+	public void ClockShowsTheTimeOfDay()
 	{
 		Game.Start();
 		var clock = Game.Find<ScoreBarrelSystem>("WorldClock");
@@ -60,7 +60,7 @@ public class DressingTests
 	}
 
 	[Fact]
-	public void Job21_DressingDoesItsWork()
+	public void DressingDoesItsWork()
 	{
 		Game.Start();
 		Assert.Equal(new Vector3(100, 25, 10), Game.Find<Transform>("Lamp").position);
@@ -120,7 +120,7 @@ public class DressingTests
 	}
 
 	[Fact]
-	public void Job22_HelpersAsLibraryCalls()
+	public void HelpersAsLibraryCalls()
 	{
 		Game.Boot();
 		var gui = Obj("Fade").AddComponent<GUITexture>();
@@ -169,7 +169,7 @@ public class DressingTests
 	}
 
 	[Fact]
-	public void Job23_DebugAids()
+	public void DebugAids()
 	{
 		Game.Boot();
 		Player.Start(debug: true);

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Booth select and the menus over it (jobs 2, 7, 8, 10, 11, 17 and the rules they rest on).</summary>
+/// <summary>Booth select, the menus over it and the rules they rest on.</summary>
 public class MenuTests
 {
 	static float CameraX { get { return Camera.main.transform.position.x; } }

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Achievements and records kept from run to run (jobs 15 and 16).</summary>
+/// <summary>Achievements and records kept from run to run.</summary>
 public class RecordsTests
 {
 	[Fact]
